@@ -1,0 +1,172 @@
+using System;
+using System.Text;
+using System.Collections.Generic;
+using System.Data;
+
+using SQLDMO;
+using Main;
+
+namespace MethodGenerator
+{
+    /// <summary>
+    /// Emits the business-layer method source for one stored procedure; each dependency row of the
+    /// procedure becomes one entity parameter and one data-layer call.
+    /// </summary>
+    public class BusinessMethodsGenerator : NetronCodeFactoryMain
+    {
+        public BusinessMethodsGenerator()
+        {
+
+        }
+        /// <summary>
+        /// Whether the generated method returns DataSet or void rests only on the procedure text
+        /// containing "select" anywhere, case-insensitively, so a comment or column name holding
+        /// that word also makes it return a DataSet.
+        /// </summary>
+        public string funGenerateBusinessMethods(string parDatabaseName, string parStoredProcedureName, string parStoredProcedureOwner)
+        {
+            // Must run first: it fills storedProcedureDependencies and memStoredProcedure, which
+            // every later step reads for this procedure.
+            NetronCodeFactoryMain.funGetParameters(parDatabaseName, "", parStoredProcedureName, parStoredProcedureOwner);
+            StringBuilder stringBuilder = new StringBuilder();
+            stringBuilder.Append("/// <summary>");
+            stringBuilder.Append("\r\n");
+            stringBuilder.Append("///");
+            stringBuilder.Append("After Checking The Compability Of The Data Recieved From Web Service Publisher Layer Sends It Directly To The Data Layer For Execution Of ");
+            stringBuilder.Append(parStoredProcedureName);
+            stringBuilder.Append(" Command With The Assigned Values Of ");
+            // The dependency array is two-dimensional with four columns, so Length / 4 is its row
+            // count; for 3 rows Length is 12 and the loop runs 3 times. Column 1 holds the table
+            // name.
+            for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
+            {
+                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(" Entity ");
+            }
+            stringBuilder.Append("\r\n");
+            stringBuilder.Append("/// </summary>");
+            for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
+            {
+                stringBuilder.Append("\r\n");
+                stringBuilder.Append("/// <param name=\"");
+                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append("\">");
+                stringBuilder.Append("Instance Of ");
+                stringBuilder.Append(NetronCodeFactoryMain.memConfEntityLayerIdentifier);
+                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(" Entity");
+                stringBuilder.Append("</param>");
+            }
+            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") != -1)
+            {
+                stringBuilder.Append("\r\n");
+                stringBuilder.Append("/// <returns>Returns DataSet Of ");
+                for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
+                {
+                    stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                    stringBuilder.Append(" Table ");
+                }
+                stringBuilder.Append("Rows</returns>");
+            }
+            stringBuilder.Append("\r\n");
+            stringBuilder.Append("public ");
+            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") == -1)
+            {
+                stringBuilder.Append("void");
+            }
+            else
+            {
+                stringBuilder.Append("DataSet");
+            }
+            stringBuilder.Append(" ");
+            stringBuilder.Append(NetronCodeFactoryMain.memConfClassFunctionIdentifier);
+            stringBuilder.Append(parStoredProcedureName);
+
+            stringBuilder.Append("(");
+            for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
+            {
+                stringBuilder.Append("");
+                stringBuilder.Append(NetronCodeFactoryMain.memConfEntityLayerIdentifier);
+                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(" ");
+                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(",");
+            }
+            // Drops the trailing comma left by the loop. With no dependency rows this removes the
+            // "(" instead, so the signature comes out malformed.
+            stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
+            stringBuilder.Append(")");
+
+            stringBuilder.Append("\r\n{");
+
+            // Declares one data-layer instance per dependency table, named from the same pieces as
+            // the calls below, so both must change together.
+            for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
+            {
+                stringBuilder.Append("\r\n\t");
+                stringBuilder.Append(NetronCodeFactoryMain.memConfDataLayerIdentifier);
+                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(" ");
+                stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfDataLayerIdentifier));
+                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(" = ");
+                stringBuilder.Append("new ");
+                stringBuilder.Append(NetronCodeFactoryMain.memConfDataLayerIdentifier);
+                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append("();");
+            }
+
+            stringBuilder.Append("\r\n\t");
+            stringBuilder.Append("DAL.DAL ");
+            stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+            stringBuilder.Append("Dal = new DAL.DAL();");
+
+            // With "select" in the text every dependency gets its own "return" line, so with more
+            // than one table only the first call is reachable in the generated code.
+            for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
+            {
+                stringBuilder.Append("\r\n\t");
+                if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") > -1)
+                {
+                    stringBuilder.Append("return ");
+                }
+                stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfDataLayerIdentifier));
+                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(".");
+                stringBuilder.Append(NetronCodeFactoryMain.memConfClassFunctionIdentifier);
+                stringBuilder.Append(parStoredProcedureName);
+                stringBuilder.Append("(");
+                // Entity arguments are passed only when the text contains "where"; otherwise the
+                // call carries just the DAL instance.
+                if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("where") > -1)
+                {
+                    for (int j = 0; j < storedProcedureDependencies.Length / 4; j++)
+                    {
+                        stringBuilder.Append("");
+                        stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
+                        stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
+                        stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[j, 1]));
+                        stringBuilder.Append(",");
+                    }
+                }
+            }
+            // The DAL instance argument and closing ");" are appended once after the loop, so only
+            // the last call line is closed; earlier ones run into the next line's text.
+            stringBuilder.Append("");
+            stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+            stringBuilder.Append("Dal");
+            stringBuilder.Append(");");
+
+            stringBuilder.Append("\r\n}");
+
+            return stringBuilder.ToString();
+        }
+    }
+}
