@@ -103,23 +103,23 @@ namespace LayerGenerator
             // only the constructor and an empty region.
             foreach (enmTypesCanBeGenerated l_enmTypesCanBeGenerated in parEnmTypesCanBeGenerated)
             {
-                if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.cLayerSelectMethod)
+                if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.Select)
                 {
                     GeneratedCode.Append(funGenerateBusinessSelectFunction(parTableName));
                 }
-                else if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.cLayerGetByIdentityMethod)
+                else if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.SelectById)
                 {
                     GeneratedCode.Append(funGenerateBusinessSelectByIdFunction(parTableName));
                 }
-                else if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.cLayerInsertMethod)
+                else if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.Insert)
                 {
                     GeneratedCode.Append(funGenerateBusinessInsertFunction(parTableName));
                 }
-                else if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.cLayerUpdateMethod)
+                else if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.Update)
                 {
                     GeneratedCode.Append(funGenerateBusinessUpdateFunction(parTableName));
                 }
-                else if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.cLayerDeleteMethod)
+                else if (l_enmTypesCanBeGenerated == enmTypesCanBeGenerated.Delete)
                 {
                     GeneratedCode.Append(funGenerateBusinessDeleteFunction(parTableName));
                 }

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Text;
 using System.Data;
 using System.Web.UI.WebControls;
-using const_declaration = LayerGenerator.ConstDeclaration;
 using sql_dmo = SQLDMO;
 
 namespace LayerGenerator

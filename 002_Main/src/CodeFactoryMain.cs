@@ -225,15 +225,12 @@ namespace Main
         public static bool isConnected = false;
 
         /// <summary>
-        /// LoginSecure is only ever set to true here, never back to false, so switching to SQL
-        /// authentication after a Windows login leaves it as it was.
+        /// LoginSecure follows the authentication type, so a SQL login after a Windows login uses
+        /// the login and password.
         /// </summary>
         public static void funConnect()
         {
-            if (proAuthenticationType == enmAuthenticationType.WindowsAuthentication)
-            {
-                CodeFactoryMain.insSQLServer.LoginSecure = true;
-            }
+            CodeFactoryMain.insSQLServer.LoginSecure = proAuthenticationType == enmAuthenticationType.WindowsAuthentication;
             try
             {
                 // With LoginSecure set, the user id and password are passed anyway. isConnected is
@@ -593,7 +590,7 @@ namespace Main
         /// string, whatever their nullability. float and real are widened to decimal. Unlisted
         /// types fall back to object.
         /// </summary>
-        public static string funSqlTypeToCSharpType(SQLDMO.Column parColumn)
+        public static string funSqlTypeToCSharpType(SQLDMO._Column parColumn)
         {
             if (parColumn.Datatype == "bigint")
             {

@@ -36,23 +36,23 @@ namespace NetronCodeFactoryv2
 				sb.Append("\r\nGO\r\n");
 				
 				//generating the proper procedure
-				if (type == enmTypesCanBeGenerated.enmGenerateAllSelect)  
+				if (type == enmTypesCanBeGenerated.Select)  
 				{
 					sb.Append(funGenerateSelectSp(parTableName));
 				}
-				else if (type == enmTypesCanBeGenerated.enmGenerateSelectById)
+				else if (type == enmTypesCanBeGenerated.SelectById)
 				{
 					sb.Append(funGenerateSelectByIdSp(parTableName));
 				}
-				else if (type == enmTypesCanBeGenerated.enmGenerateInsert)
+				else if (type == enmTypesCanBeGenerated.Insert)
 				{
 					sb.Append(funGenerateInsertSp(parTableName));      
 				}
-				else if (type == enmTypesCanBeGenerated.enmGenerateUpdate)
+				else if (type == enmTypesCanBeGenerated.Update)
 				{
 					sb.Append(funGenerateUpdateSp(parTableName));      
 				}
-				else if (type == enmTypesCanBeGenerated.enmGenerateDelete)
+				else if (type == enmTypesCanBeGenerated.Delete)
 				{
 					sb.Append(funGenerateDeleteSp(parTableName));
 				}

@@ -1,0 +1,51 @@
+-- Sample database for the program and its tests: MariaDB stands in for SQL Server here
+-- (see stubs/SQLDMO). Loaded by stubs/start-mariadb.sh; running it again starts it afresh.
+DROP DATABASE IF EXISTS Kurye;
+CREATE DATABASE Kurye;
+USE Kurye;
+
+-- Lookup table with an identity key.
+CREATE TABLE Sehir (
+    SehirId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SehirAdi varchar(50) NOT NULL
+);
+
+-- Identity key, a foreign key to the lookup table, varied types and the soft-delete column.
+CREATE TABLE Gonderi (
+    GonderiId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SehirId int NOT NULL,
+    Alici varchar(100) NOT NULL,
+    TeslimTarihi datetime NULL,
+    Ucret decimal(18,2) NOT NULL,
+    Acil bit NOT NULL,
+    SilinmisMi bit NOT NULL DEFAULT 0,
+    CONSTRAINT FK_Gonderi_Sehir FOREIGN KEY (SehirId) REFERENCES Sehir (SehirId)
+);
+
+-- A two-column key and no identity.
+CREATE TABLE GonderiDurum (
+    GonderiId int NOT NULL,
+    SiraNo int NOT NULL,
+    Aciklama varchar(200) NULL,
+    PRIMARY KEY (GonderiId, SiraNo)
+);
+
+DELIMITER //
+CREATE PROCEDURE GonderiEkle(IN pSehirId int, IN pAlici varchar(100), IN pUcret decimal(18,2), OUT pGonderiId int)
+BEGIN
+    INSERT INTO Gonderi (SehirId, Alici, Ucret, Acil, SilinmisMi) VALUES (pSehirId, pAlici, pUcret, 0, 0);
+    SET pGonderiId = LAST_INSERT_ID();
+END //
+CREATE PROCEDURE GonderiListele(IN pSehirId int)
+BEGIN
+    SELECT * FROM Gonderi WHERE SehirId = pSehirId AND SilinmisMi = 0;
+END //
+DELIMITER ;
+
+INSERT INTO Sehir (SehirAdi) VALUES ('Ankara'), ('Istanbul');
+
+-- A login with a password, for the login-and-password connection.
+CREATE USER IF NOT EXISTS 'codefactory'@'localhost' IDENTIFIED BY 'codefactory';
+CREATE USER IF NOT EXISTS 'codefactory'@'127.0.0.1' IDENTIFIED BY 'codefactory';
+GRANT ALL ON Kurye.* TO 'codefactory'@'localhost';
+GRANT ALL ON Kurye.* TO 'codefactory'@'127.0.0.1';

@@ -1,0 +1,37 @@
+using System.Linq;
+using Main;
+using Xunit;
+
+public class ColumnRuleTests
+{
+    private static string[] Names(SQLDMO.Column[] parColumns)
+    {
+        return parColumns.Select(c => c.Name).ToArray();
+    }
+
+    [Fact]
+    public void SoftDeleteTableSplitsIdentifierNonIdentifierAndSoftDeleteColumns()
+    {
+        Sample.Connect();
+        CodeFactoryMain.funGetColumns(Sample.Database, "", "Gonderi", "Kurye");
+        Assert.True(CodeFactoryMain.memHasIsDeletedField);
+        Assert.Equal(new[] { "GonderiId" }, Names(CodeFactoryMain.memIdentifierColumns));
+        Assert.Equal(new[] { "SehirId", "Alici", "TeslimTarihi", "Ucret", "Acil", "SilinmisMi" }, Names(CodeFactoryMain.memNonIdentifierColumns));
+        Assert.Equal(new[] { "SehirId", "Alici", "TeslimTarihi", "Ucret", "Acil" }, Names(CodeFactoryMain.memNonIdentifierColumnsIsDeleted));
+        Assert.Equal(new[] { "SilinmisMi" }, Names(CodeFactoryMain.memIsDeletedColumns));
+        Assert.Equal("ByGonderiId", CodeFactoryMain.memIdentifierHeader);
+        Assert.Equal("BySehirIdAndAliciAndTeslimTarihiAndUcretAndAcil", CodeFactoryMain.memNonIdentifierHeader);
+    }
+
+    [Fact]
+    public void TableWithoutSoftDeleteColumnKeepsEveryNonIdentifierColumn()
+    {
+        Sample.Connect();
+        CodeFactoryMain.funGetColumns(Sample.Database, "", "Sehir", "Kurye");
+        Assert.False(CodeFactoryMain.memHasIsDeletedField);
+        Assert.Equal(new[] { "SehirId" }, Names(CodeFactoryMain.memIdentifierColumns));
+        Assert.Equal(new[] { "SehirAdi" }, Names(CodeFactoryMain.memNonIdentifierColumns));
+        Assert.Equal(new[] { "SehirAdi" }, Names(CodeFactoryMain.memNonIdentifierColumnsIsDeleted));
+        Assert.Empty(CodeFactoryMain.memIsDeletedColumns);
+    }
+}

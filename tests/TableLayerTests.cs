@@ -1,0 +1,60 @@
+using Main;
+using Xunit;
+
+public class TableLayerTests
+{
+    [Fact]
+    public void StoredProcedureScriptOfTheSoftDeleteTable()
+    {
+        Sample.Connect();
+        string text = new CodeFactoryV3.SpGenerator().funGenerateSps(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
+        Assert.StartsWith("USE Kurye\r\nGO\r\n", text);
+        Assert.Contains("INSERT INTO Gonderi(SehirId,Alici,TeslimTarihi,Ucret,Acil,SilinmisMi) VALUES(@pSehirId,@pAlici,@pTeslimTarihi,@pUcret,@pAcil,0)", text);
+        Assert.Contains("@pGonderiId int output)", text);
+        Assert.Contains("UPDATE Gonderi SET SehirId=@pSehirId,Alici=@pAlici,TeslimTarihi=@pTeslimTarihi,Ucret=@pUcret,Acil=@pAcil WHERE GonderiId=@pGonderiId", text);
+        Assert.Contains("CREATE PROC DeleteGonderiByGonderiId\r\n\t(@pGonderiId int)", text);
+        Assert.Contains("UPDATE Gonderi SET SilinmisMi=1  WHERE GonderiId=@pGonderiId", text);
+        Assert.Contains("SELECT * FROM Gonderi WHERE SilinmisMi=0", text);
+        Assert.Contains("SELECT * FROM Gonderi WHERE GonderiId=@pGonderiId", text);
+        Assert.Contains("CREATE PROC RestoreGonderiByGonderiId", text);
+        Assert.Contains("CREATE PROC SelectGonderiBySehirIdAndAliciAndTeslimTarihiAndUcretAndAcil", text);
+    }
+
+    [Fact]
+    public void EntityClassOfTheSampleTable()
+    {
+        Sample.Connect();
+        string text = new LayerGenerator.EntityObjectGenerator().funGenerateEntityObject(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
+        Assert.Contains("public class entGonderi", text);
+        Assert.Contains("public entGonderi(int parGonderiId, int parSehirId, string parAlici, DateTime? parTeslimTarihi, decimal parUcret, bool parAcil, bool parSilinmisMi)", text);
+        Assert.Contains("public entGonderi(int parGonderiId)", text);
+        Assert.Contains("this._TeslimTarihi = Convert.ToDateTime(parDataRow[\"TeslimTarihi\"]);", text);
+        Assert.Contains("this._Alici = parDataRow[\"Alici\"].ToString();", text);
+    }
+
+    [Fact]
+    public void DataLayerClassOfTheSampleTable()
+    {
+        Sample.Connect();
+        string text = new LayerGenerator.DataLayerGenerator().funGenerateDataLayer(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
+        Assert.Contains("public class datGonderi", text);
+        Assert.Contains("public void InsertGonderi(entGonderi parEntGonderi, DbConnector parDbConnector)", text);
+        Assert.Contains("insDbParamCollection.AddOutput(\"@pGonderiId\",DbType.Int32);", text);
+        Assert.Contains("parDbConnector.ExecuteNonQuery(\"DeleteGonderiByGonderiId\",insDbParamCollection);", text);
+        Assert.Contains("return parDbConnector.ExecuteDataTable(\"SelectGonderi\",null);", text);
+        Assert.Contains("public void RestoreGonderiByGonderiId(entGonderi parEntGonderi, DbConnector parDbConnector)", text);
+    }
+
+    [Fact]
+    public void BusinessLayerClassOfTheSampleTable()
+    {
+        Sample.Connect();
+        string text = new LayerGenerator.BusinessLayerGenerator().funGenerateBusinessLayer(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
+        Assert.Contains("public class busGonderi:BusinessBase", text);
+        Assert.Contains("insDatGonderi.SelectGonderiBySehirIdAndAliciAndTeslimTarihiAndUcretAndAcil(parEntGonderi, insDbConnector);", text);
+        Assert.Contains("parEntGonderi.GonderiId=Convert.ToInt32(insDataTableGonderi.Rows[0][0]);", text);
+        Assert.Contains("insDatGonderi.RestoreGonderiByGonderiId(parEntGonderi, insDbConnector);", text);
+        Assert.Contains("public void DeleteGonderiByGonderiId(entGonderi parEntGonderi)", text);
+        Assert.Contains("return insDatGonderi.SelectGonderi(insDbConnector);", text);
+    }
+}
