@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Main;
 using Xunit;
 
@@ -56,5 +58,24 @@ public class TableLayerTests
         Assert.Contains("insDatGonderi.RestoreGonderiByGonderiId(parEntGonderi, insDbConnector);", text);
         Assert.Contains("public void DeleteGonderiByGonderiId(entGonderi parEntGonderi)", text);
         Assert.Contains("return insDatGonderi.SelectGonderi(insDbConnector);", text);
+    }
+
+    [Fact]
+    public void WebServiceLayersCallTheBusinessLayersMethods()
+    {
+        Sample.Connect();
+        string business = new LayerGenerator.BusinessLayerGenerator().funGenerateBusinessLayer(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
+        string webService = new LayerGenerator.WebServiceLayerGenerator().funGenerateWebServiceLayer(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
+        string proxy = new LayerGenerator.WebServiceProxyLayerGenerator().funGenerateWebServiceProxyLayer(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
+        string[] methods = Regex.Matches(business, @"public \w+ (\w+)\(entGonderi|public DataTable (\w+)\(\)").Cast<Match>().Select(m => m.Groups[1].Value + m.Groups[2].Value).ToArray();
+        Assert.Equal(new[] { "InsertGonderi", "UpdateGonderiByGonderiId", "DeleteGonderiByGonderiId", "SelectGonderi", "SelectGonderiByGonderiId" }, methods);
+        Assert.Contains("public class wspGonderi : System.Web.Services.WebService", webService);
+        Assert.Contains("public class wssGonderi", proxy);
+        foreach (string method in methods)
+        {
+            Assert.Contains("insBusGonderi." + method + "(", webService);
+            Assert.Matches(@"public \w+ " + method + @"\(", proxy);
+            Assert.Contains("insWspAirImport." + method + "(", proxy);
+        }
     }
 }

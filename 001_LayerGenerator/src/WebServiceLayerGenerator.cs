@@ -11,7 +11,7 @@ using sql_dmo = SQLDMO;
 
 namespace LayerGenerator
 {
-    public class WebServiceLayerGenerator: Main.NetronCodeFactoryMain
+    public class WebServiceLayerGenerator: Main.CodeFactoryMain
     /// <summary>
     /// Gets Database Name, Table Name, Table Owner, And EnmTypes As Parameters To Generate The Layer
     /// </summary>

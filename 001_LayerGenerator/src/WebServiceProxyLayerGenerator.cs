@@ -4,7 +4,7 @@ using System.Data;
 
 namespace LayerGenerator
 {
-    public class WebServiceProxyLayerGenerator: Main.NetronCodeFactoryMain
+    public class WebServiceProxyLayerGenerator: Main.CodeFactoryMain
     {
         public WebServiceProxyLayerGenerator() { }
 

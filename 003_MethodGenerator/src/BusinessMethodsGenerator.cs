@@ -12,7 +12,7 @@ namespace MethodGenerator
     /// Emits the business-layer method source for one stored procedure; each dependency row of the
     /// procedure becomes one entity parameter and one data-layer call.
     /// </summary>
-    public class BusinessMethodsGenerator : NetronCodeFactoryMain
+    public class BusinessMethodsGenerator : CodeFactoryMain
     {
         public BusinessMethodsGenerator()
         {
@@ -27,7 +27,7 @@ namespace MethodGenerator
         {
             // Must run first: it fills storedProcedureDependencies and memStoredProcedure, which
             // every later step reads for this procedure.
-            NetronCodeFactoryMain.funGetParameters(parDatabaseName, "", parStoredProcedureName, parStoredProcedureOwner);
+            CodeFactoryMain.funGetParameters(parDatabaseName, "", parStoredProcedureName, parStoredProcedureOwner);
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append("/// <summary>");
             stringBuilder.Append("\r\n");
@@ -40,8 +40,8 @@ namespace MethodGenerator
             // name.
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" Entity ");
             }
             stringBuilder.Append("\r\n");
@@ -50,13 +50,13 @@ namespace MethodGenerator
             {
                 stringBuilder.Append("\r\n");
                 stringBuilder.Append("/// <param name=\"");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append("\">");
                 stringBuilder.Append("Instance Of ");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfEntityLayerIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfEntityLayerIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" Entity");
                 stringBuilder.Append("</param>");
             }
@@ -66,7 +66,7 @@ namespace MethodGenerator
                 stringBuilder.Append("/// <returns>Returns DataSet Of ");
                 for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
                 {
-                    stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                    stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                     stringBuilder.Append(" Table ");
                 }
                 stringBuilder.Append("Rows</returns>");
@@ -82,19 +82,19 @@ namespace MethodGenerator
                 stringBuilder.Append("DataSet");
             }
             stringBuilder.Append(" ");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfClassFunctionIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfClassFunctionIdentifier);
             stringBuilder.Append(parStoredProcedureName);
 
             stringBuilder.Append("(");
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
                 stringBuilder.Append("");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfEntityLayerIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfEntityLayerIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" ");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(",");
             }
             // Drops the trailing comma left by the loop. With no dependency rows this removes the
@@ -109,22 +109,22 @@ namespace MethodGenerator
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
                 stringBuilder.Append("\r\n\t");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfDataLayerIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfDataLayerIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" ");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfDataLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfDataLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" = ");
                 stringBuilder.Append("new ");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfDataLayerIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfDataLayerIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append("();");
             }
 
             stringBuilder.Append("\r\n\t");
             stringBuilder.Append("DAL.DAL ");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
             stringBuilder.Append("Dal = new DAL.DAL();");
 
             // With "select" in the text every dependency gets its own "return" line, so with more
@@ -136,11 +136,11 @@ namespace MethodGenerator
                 {
                     stringBuilder.Append("return ");
                 }
-                stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfDataLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfDataLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(".");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfClassFunctionIdentifier);
+                stringBuilder.Append(CodeFactoryMain.memConfClassFunctionIdentifier);
                 stringBuilder.Append(parStoredProcedureName);
                 stringBuilder.Append("(");
                 // Entity arguments are passed only when the text contains "where"; otherwise the
@@ -150,9 +150,9 @@ namespace MethodGenerator
                     for (int j = 0; j < storedProcedureDependencies.Length / 4; j++)
                     {
                         stringBuilder.Append("");
-                        stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                        stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                        stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[j, 1]));
+                        stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                        stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                        stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[j, 1]));
                         stringBuilder.Append(",");
                     }
                 }
@@ -160,7 +160,7 @@ namespace MethodGenerator
             // The DAL instance argument and closing ");" are appended once after the loop, so only
             // the last call line is closed; earlier ones run into the next line's text.
             stringBuilder.Append("");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
             stringBuilder.Append("Dal");
             stringBuilder.Append(");");
 

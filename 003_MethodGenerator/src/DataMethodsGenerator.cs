@@ -11,7 +11,7 @@ namespace MethodGenerator
     /// Emits the data-access method: it fills a parameter collection from entity properties, then
     /// runs the procedure as a non-query or as a DataSet query.
     /// </summary>
-    public class DataMethodsGenerator : NetronCodeFactoryMain
+    public class DataMethodsGenerator : CodeFactoryMain
     {
         public DataMethodsGenerator()
         {
@@ -24,7 +24,7 @@ namespace MethodGenerator
         {
             // Fills the dependency and parameter arrays and memStoredProcedure; everything below
             // reads that state.
-            NetronCodeFactoryMain.funGetParameters(parDatabaseName, "", parStoredProcedureName, parStoredProcedureOwner);
+            CodeFactoryMain.funGetParameters(parDatabaseName, "", parStoredProcedureName, parStoredProcedureOwner);
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append("/// <summary>");
             stringBuilder.Append("\r\n");
@@ -34,14 +34,14 @@ namespace MethodGenerator
             stringBuilder.Append(" Command For ");
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" Table ");
             }
             stringBuilder.Append(" With The Assigned Values Of ");
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" Entity ");
             }
             stringBuilder.Append("\r\n");
@@ -50,13 +50,13 @@ namespace MethodGenerator
             {
                 stringBuilder.Append("\r\n");
                 stringBuilder.Append("/// <param name=\"");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append("\">");
                 stringBuilder.Append("Instance Of ");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfEntityLayerIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfEntityLayerIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" Entity");
                 stringBuilder.Append("</param>");
             }
@@ -64,7 +64,7 @@ namespace MethodGenerator
             // never ends in a dangling comma and needs no Remove here.
             stringBuilder.Append("\r\n");
             stringBuilder.Append("/// <param name=\"");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
             stringBuilder.Append("DAL");
             stringBuilder.Append("\">Instance Of Data Access Layer</param>");
 
@@ -74,7 +74,7 @@ namespace MethodGenerator
                 stringBuilder.Append("/// <returns>Returns DataSet Of ");
                 for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
                 {
-                    stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                    stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                     stringBuilder.Append(" Table ");
                 }
                 stringBuilder.Append("Rows</returns>");
@@ -90,36 +90,36 @@ namespace MethodGenerator
                 stringBuilder.Append("DataSet");
             }
             stringBuilder.Append(" ");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfClassFunctionIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfClassFunctionIdentifier);
             stringBuilder.Append(parStoredProcedureName);
             stringBuilder.Append("(");
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
                 stringBuilder.Append("");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfEntityLayerIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfEntityLayerIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" ");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(",");
             }
             stringBuilder.Append("");
             stringBuilder.Append("DAL.DAL");
             stringBuilder.Append(" ");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
             stringBuilder.Append("DAL");
             stringBuilder.Append(")");
             stringBuilder.Append("\r\n{");
             stringBuilder.Append("\r\n\t");
             stringBuilder.Append("DAL.ParamCollection ");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
             stringBuilder.Append("ParamCollection = new DAL.ParamCollection();");
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
                 // Reloads proAllColumns for this dependency table; the match below reads whichever
                 // table was loaded most recently.
-                funGetColumns(parDatabaseName, parStoredProcedureOwner, NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]), storedProcedureDependencies[i, 2]);
+                funGetColumns(parDatabaseName, parStoredProcedureOwner, CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]), storedProcedureDependencies[i, 2]);
                 for (int j = 0; j < storedProcedureParameters.Length / 5; j++)
                 {
                     foreach (SQLDMO.Column Column in proAllColumns)
@@ -128,10 +128,10 @@ namespace MethodGenerator
                         // removed, equals the column name case-insensitively; parameters with no
                         // matching column get no Add line. If two tables share the column name,
                         // the parameter is added once per table.
-                        if (((_Column)Column).Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(NetronCodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant())
+                        if (((_Column)Column).Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(CodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant())
                         {
                             stringBuilder.Append("\r\n\t");
-                            stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+                            stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
                             stringBuilder.Append("ParamCollection.");
                             // Output parameters use AddOutput so their values can be read back
                             // after execution.
@@ -141,12 +141,12 @@ namespace MethodGenerator
                             stringBuilder.Append(storedProcedureParameters[j, 0]);
                             stringBuilder.Append("\"");
                             stringBuilder.Append(",");
-                            stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                            stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                            stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                            stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                            stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                            stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                             stringBuilder.Append(".");
-                            stringBuilder.Append(NetronCodeFactoryMain.memConfClassPropertyIdentifier);
-                            stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(((_Column)Column).Name));
+                            stringBuilder.Append(CodeFactoryMain.memConfClassPropertyIdentifier);
+                            stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(((_Column)Column).Name));
                             // Every value is passed as a string through ToString(), whatever the
                             // column type.
                             stringBuilder.Append(".ToString());");
@@ -159,13 +159,13 @@ namespace MethodGenerator
             if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") == -1)
             {
                 stringBuilder.Append("\r\n\t");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
                 stringBuilder.Append("DAL");
                 stringBuilder.Append(".");
                 stringBuilder.Append("ExecuteNonQuery(\"");
                 stringBuilder.Append(parStoredProcedureName);
                 stringBuilder.Append("\",");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+                stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
                 stringBuilder.Append("ParamCollection);");
                 // The output assignments below follow on this same line with no line break between
                 // them, so several outputs end up on one generated line.
@@ -174,21 +174,21 @@ namespace MethodGenerator
                 {
                     // The columns are reloaded because proAllColumns holds only the last table
                     // loaded in the loop above.
-                    funGetColumns(parDatabaseName, parStoredProcedureOwner, NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]), storedProcedureDependencies[i, 2]);
+                    funGetColumns(parDatabaseName, parStoredProcedureOwner, CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]), storedProcedureDependencies[i, 2]);
                     for (int j = 0; j < storedProcedureParameters.Length / 5; j++)
                     {
                         if (storedProcedureParameters[j, 4] == "1")
                         {
                             foreach (SQLDMO.Column Column in proAllColumns)
                             {
-                                if (((_Column)Column).Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(NetronCodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant())
+                                if (((_Column)Column).Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(CodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant())
                                 {
-                                    stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                                    stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                                    stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                                    stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                                    stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                                    stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                                     stringBuilder.Append(".");
-                                    stringBuilder.Append(NetronCodeFactoryMain.memConfClassPropertyIdentifier);
-                                    stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(((_Column)Column).Name));
+                                    stringBuilder.Append(CodeFactoryMain.memConfClassPropertyIdentifier);
+                                    stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(((_Column)Column).Name));
                                     stringBuilder.Append(" = ");
                                     // Non-string types are wrapped in Type.Parse(...) around the
                                     // string value, for example int.Parse(...) when the SQL type
@@ -220,13 +220,13 @@ namespace MethodGenerator
             else
             {
                 stringBuilder.Append("\r\n\treturn ");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
                 stringBuilder.Append("DAL");
                 stringBuilder.Append(".");
                 stringBuilder.Append("ExecuteDataSet(\"");
                 stringBuilder.Append(parStoredProcedureName);
                 stringBuilder.Append("\",");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
+                stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
                 stringBuilder.Append("ParamCollection);");
             }
             stringBuilder.Append("\r\n");

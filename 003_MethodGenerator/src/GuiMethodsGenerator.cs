@@ -11,7 +11,7 @@ namespace MethodGenerator
     /// tables it depends on; all other state comes from the inherited members filled by
     /// funGetParameters.
     /// </summary>
-    public class GuiMethodsGenerator : NetronCodeFactoryMain
+    public class GuiMethodsGenerator : CodeFactoryMain
     {
          public GuiMethodsGenerator()
             : base()
@@ -168,9 +168,9 @@ namespace MethodGenerator
                             // Non-string values are wrapped as
                             // Type.Parse(control.property.ToString()), so the control value is
                             // first turned into text and then parsed into the property type.
-                            if (funSqlTypeToCSharpType(storedProcedureParameters[j, 1]) != "string")
+                            if (NetronCodeFactoryMain.funSqlTypeToCSharpType(storedProcedureParameters[j, 1]) != "string")
                             {
-                                strBuilderInsertFunction.Append(funSqlTypeToCSharpType(storedProcedureParameters[j, 1]));
+                                strBuilderInsertFunction.Append(NetronCodeFactoryMain.funSqlTypeToCSharpType(storedProcedureParameters[j, 1]));
                                 strBuilderInsertFunction.Append(".Parse(");
                             }
                             // The lookup wants a default Windows row for the control type. An
@@ -184,7 +184,7 @@ namespace MethodGenerator
                             strBuilderInsertFunction.Append(curColumn.Name);
                             strBuilderInsertFunction.Append(".");
                             strBuilderInsertFunction.Append(ds.Tables[0].Select("dataType='" + funSqlTypeToControlType(storedProcedureParameters[j, 1]) + "' And platform='Windows' And isDefault='1'")[0][5].ToString());
-                            if (funSqlTypeToCSharpType(storedProcedureParameters[j, 1]) != "string")
+                            if (NetronCodeFactoryMain.funSqlTypeToCSharpType(storedProcedureParameters[j, 1]) != "string")
                             {
                                 strBuilderInsertFunction.Append(".ToString())");
                             }

@@ -10,7 +10,7 @@ namespace MethodGenerator
     /// Produces a [WebMethod] that takes one entity per dependent table and hands them to the
     /// business layer; shared state comes from funGetParameters in the base class.
     /// </summary>
-    public class WebServiceMethodsGenerator:NetronCodeFactoryMain
+    public class WebServiceMethodsGenerator:CodeFactoryMain
     {
            public WebServiceMethodsGenerator()
             : base()

@@ -12,7 +12,7 @@ namespace MethodGenerator
     /// Emits the client-side proxy method that forwards one stored-procedure call to the
     /// web-service layer with the same entity parameters.
     /// </summary>
-    public class WebServiceProxyMethodsGenerator : NetronCodeFactoryMain
+    public class WebServiceProxyMethodsGenerator : CodeFactoryMain
     {
         public WebServiceProxyMethodsGenerator()
         {
@@ -25,7 +25,7 @@ namespace MethodGenerator
         {
             // Loads the procedure and its dependency rows into the shared state read below; must
             // precede all other steps.
-            NetronCodeFactoryMain.funGetParameters(parDatabaseName, "", parStoredProcedureName, parStoredProcedureOwner);
+            CodeFactoryMain.funGetParameters(parDatabaseName, "", parStoredProcedureName, parStoredProcedureOwner);
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append("/// <summary>");
             stringBuilder.Append("\r\n");
@@ -35,7 +35,7 @@ namespace MethodGenerator
             stringBuilder.Append(" Method For ");
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" Table ");
             }
             stringBuilder.Append("Via Proxy");
@@ -45,13 +45,13 @@ namespace MethodGenerator
             {
                 stringBuilder.Append("\r\n");
                 stringBuilder.Append("/// <param name=\"");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append("\">");
                 stringBuilder.Append("Instance Of ");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfEntityLayerIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfEntityLayerIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" Entity");
                 stringBuilder.Append("</param>");
             }
@@ -61,7 +61,7 @@ namespace MethodGenerator
                 stringBuilder.Append("/// <returns>Returns DataSet Of ");
                 for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
                 {
-                    stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                    stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                     stringBuilder.Append(" Table ");
                 }
                 stringBuilder.Append("Rows</returns>");
@@ -77,18 +77,18 @@ namespace MethodGenerator
                 stringBuilder.Append("DataSet");
             }
             stringBuilder.Append(" ");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfClassFunctionIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfClassFunctionIdentifier);
             stringBuilder.Append(parStoredProcedureName);
             stringBuilder.Append("(");
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
                 stringBuilder.Append("");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfEntityLayerIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfEntityLayerIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(" ");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(",");
             }
             // Strips the last comma of the parameter list; with zero dependency rows it removes
@@ -101,34 +101,34 @@ namespace MethodGenerator
             // The proxy type is built as prefix + web-service identifier + project name, then "."
             // and the web-service class name; the declaration and the constructor call must use
             // identical pieces.
-            stringBuilder.Append(NetronCodeFactoryMain.memConfWebServiceProxyIdentifier);
-            stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfWebServiceLayerIdentifier));
-            stringBuilder.Append(NetronCodeFactoryMain.memConfProjectName);
+            stringBuilder.Append(CodeFactoryMain.memConfWebServiceProxyIdentifier);
+            stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfWebServiceLayerIdentifier));
+            stringBuilder.Append(CodeFactoryMain.memConfProjectName);
             stringBuilder.Append(".");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfWebServiceLayerIdentifier);
-            stringBuilder.Append(NetronCodeFactoryMain.memConfProjectName);
+            stringBuilder.Append(CodeFactoryMain.memConfWebServiceLayerIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfProjectName);
             stringBuilder.Append(" ");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
-            stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfWebServiceLayerIdentifier));
-            stringBuilder.Append(NetronCodeFactoryMain.memConfProjectName);
+            stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
+            stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfWebServiceLayerIdentifier));
+            stringBuilder.Append(CodeFactoryMain.memConfProjectName);
             stringBuilder.Append(" = new ");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfWebServiceProxyIdentifier);
-            stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfWebServiceLayerIdentifier));
-            stringBuilder.Append(NetronCodeFactoryMain.memConfProjectName);
+            stringBuilder.Append(CodeFactoryMain.memConfWebServiceProxyIdentifier);
+            stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfWebServiceLayerIdentifier));
+            stringBuilder.Append(CodeFactoryMain.memConfProjectName);
             stringBuilder.Append(".");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfWebServiceLayerIdentifier);
-            stringBuilder.Append(NetronCodeFactoryMain.memConfProjectName);
+            stringBuilder.Append(CodeFactoryMain.memConfWebServiceLayerIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfProjectName);
             stringBuilder.Append("();");
             stringBuilder.Append("\r\n\t");
             if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") > -1)
             {
                 stringBuilder.Append("return ");
             }
-            stringBuilder.Append(NetronCodeFactoryMain.memConfClassInstanceIdentifier);
-            stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfWebServiceLayerIdentifier));
-            stringBuilder.Append(NetronCodeFactoryMain.memConfProjectName);
+            stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
+            stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfWebServiceLayerIdentifier));
+            stringBuilder.Append(CodeFactoryMain.memConfProjectName);
             stringBuilder.Append(".");
-            stringBuilder.Append(NetronCodeFactoryMain.memConfClassFunctionIdentifier);
+            stringBuilder.Append(CodeFactoryMain.memConfClassFunctionIdentifier);
             stringBuilder.Append(parStoredProcedureName);
             stringBuilder.Append("(");
             // Passes every entity parameter on in declaration order, so the argument list mirrors
@@ -136,9 +136,9 @@ namespace MethodGenerator
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
                 stringBuilder.Append("");
-                stringBuilder.Append(NetronCodeFactoryMain.memConfFunctionParameterIdentifier);
-                stringBuilder.Append(NetronCodeFactoryMain.funMakeFirstCharacterUpper(NetronCodeFactoryMain.memConfEntityLayerIdentifier));
-                stringBuilder.Append(NetronCodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
+                stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(",");
             }
             // Removes the trailing comma from the argument list; with no dependency rows this
