@@ -49,3 +49,6 @@ CREATE USER IF NOT EXISTS 'codefactory'@'localhost' IDENTIFIED BY 'codefactory';
 CREATE USER IF NOT EXISTS 'codefactory'@'127.0.0.1' IDENTIFIED BY 'codefactory';
 GRANT ALL ON Kurye.* TO 'codefactory'@'localhost';
 GRANT ALL ON Kurye.* TO 'codefactory'@'127.0.0.1';
+-- Lets the login read the procedures' text, as SQL Server shows it to a database owner.
+GRANT SELECT ON mysql.proc TO 'codefactory'@'localhost';
+GRANT SELECT ON mysql.proc TO 'codefactory'@'127.0.0.1';

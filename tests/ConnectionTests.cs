@@ -23,6 +23,7 @@ public class ConnectionTests
         CodeFactoryMain.funConnect();
         Assert.True(CodeFactoryMain.funIsConnectionOpen());
         Assert.Equal(new[] { "Kurye" }, CodeFactoryMain.insSQLServer.Databases.Cast<SQLDMO.Database>().Where(d => !d.SystemObject).Select(d => d.Name));
+        Assert.Contains("LAST_INSERT_ID()", CodeFactoryMain.funGetStoredProcedureByName(CodeFactoryMain.funGetDatabaseByName("Kurye", ""), "GonderiEkle", "Kurye").Text);
     }
 
     [Fact]
