@@ -30,6 +30,20 @@ CREATE TABLE GonderiDurum (
     PRIMARY KEY (GonderiId, SiraNo)
 );
 
+-- No key and no identity.
+CREATE TABLE Kayit (
+    Mesaj varchar(200) NOT NULL,
+    Tarih datetime NULL,
+    Kullanici varchar(50) NULL
+);
+
+-- A name that starts in lower case, with the soft-delete column.
+CREATE TABLE adres (
+    AdresId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Sokak varchar(100) NOT NULL,
+    SilinmisMi bit NOT NULL DEFAULT 0
+);
+
 DELIMITER //
 CREATE PROCEDURE GonderiEkle(IN pSehirId int, IN pAlici varchar(100), IN pUcret decimal(18,2), OUT pGonderiId int)
 BEGIN
@@ -39,6 +53,12 @@ END //
 CREATE PROCEDURE GonderiListele(IN pSehirId int)
 BEGIN
     SELECT * FROM Gonderi WHERE SehirId = pSehirId AND SilinmisMi = 0;
+END //
+-- Names two tables.
+CREATE PROCEDURE GonderiDurumEkle(IN pGonderiId int, IN pSiraNo int, IN pAciklama varchar(200))
+BEGIN
+    INSERT INTO GonderiDurum (GonderiId, SiraNo, Aciklama) VALUES (pGonderiId, pSiraNo, pAciklama);
+    UPDATE Gonderi SET TeslimTarihi = NOW() WHERE GonderiId = pGonderiId;
 END //
 DELIMITER ;
 

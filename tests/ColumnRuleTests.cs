@@ -34,4 +34,25 @@ public class ColumnRuleTests
         Assert.Equal(new[] { "SehirAdi" }, Names(CodeFactoryMain.memNonIdentifierColumnsIsDeleted));
         Assert.Empty(CodeFactoryMain.memIsDeletedColumns);
     }
+
+    [Fact]
+    public void TableWithoutKeyOrIdentityTakesItsFirstColumnAsIdentifier()
+    {
+        Sample.Connect();
+        CodeFactoryMain.funGetColumns(Sample.Database, "", "Kayit", "Kurye");
+        Assert.Equal(new[] { "Mesaj" }, Names(CodeFactoryMain.memIdentifierColumns));
+        Assert.Equal(new[] { "Tarih", "Kullanici" }, Names(CodeFactoryMain.memNonIdentifierColumns));
+        Assert.Equal("ByTarihAndKullanici", CodeFactoryMain.memNonIdentifierHeader);
+    }
+
+    [Fact]
+    public void TableWithTwoColumnKeyAndNoIdentity()
+    {
+        Sample.Connect();
+        CodeFactoryMain.funGetColumns(Sample.Database, "", "GonderiDurum", "Kurye");
+        Assert.Equal(new[] { "GonderiId", "SiraNo" }, Names(CodeFactoryMain.memIdentifierColumns));
+        Assert.Equal(new[] { "Aciklama" }, Names(CodeFactoryMain.memNonIdentifierColumns));
+        Assert.Equal(new[] { "GonderiId", "SiraNo", "Aciklama" }, Names(CodeFactoryMain.memNonIdentifierColumnsIsDeleted));
+        Assert.Equal("ByGonderiIdAndSiraNo", CodeFactoryMain.memIdentifierHeader);
+    }
 }

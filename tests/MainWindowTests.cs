@@ -14,7 +14,7 @@ public class MainWindowTests
             ((Button)insForm.Controls.Find("btnConnect", false)[0]).PerformClick();
             TreeView insTables = (TreeView)insForm.Controls.Find("trvTables", false)[0];
             Assert.Equal("Kurye", insTables.Nodes[0].Text);
-            insTables.SelectedNode = insTables.Nodes[0].Nodes[0];
+            insTables.SelectedNode = insTables.Nodes[0].Nodes[1];
             ((Button)insForm.Controls.Find("btnGenerate", false)[0]).PerformClick();
             string text = insForm.Controls.Find("txtOutput", false)[0].Text;
             Assert.Contains("CREATE PROC InsertGonderi", text);

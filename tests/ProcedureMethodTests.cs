@@ -21,7 +21,17 @@ public class ProcedureMethodTests
         string text = new MethodGenerator.BusinessMethodsGenerator().funGenerateBusinessMethods(Sample.Database, "GonderiEkle", "Kurye");
         Assert.Contains("public void GonderiEkle(entGonderi parEntGonderi)", text);
         Assert.Contains("datGonderi insDatGonderi = new datGonderi();", text);
-        Assert.Contains("insDatGonderi.GonderiEkle(", text);
+        Assert.Contains("insDatGonderi.GonderiEkle(parEntGonderi,insDal);", text);
+    }
+
+    [Fact]
+    public void BusinessMethodClosesTheCallOfEachTable()
+    {
+        Sample.Connect();
+        string text = new MethodGenerator.BusinessMethodsGenerator().funGenerateBusinessMethods(Sample.Database, "GonderiDurumEkle", "Kurye");
+        Assert.Contains("public void GonderiDurumEkle(entGonderi parEntGonderi,entGonderiDurum parEntGonderiDurum)", text);
+        Assert.Contains("\tinsDatGonderi.GonderiDurumEkle(parEntGonderi,parEntGonderiDurum,insDal);\r\n", text);
+        Assert.Contains("\tinsDatGonderiDurum.GonderiDurumEkle(parEntGonderi,parEntGonderiDurum,insDal);\r\n", text);
     }
 
     [Fact]

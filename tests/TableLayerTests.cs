@@ -23,6 +23,15 @@ public class TableLayerTests
     }
 
     [Fact]
+    public void InsertAloneOfASoftDeleteTableAddsTheExistsProcedure()
+    {
+        Sample.Connect();
+        string text = new CodeFactoryV3.SpGenerator().funGenerateSps(Sample.Database, "Gonderi", "Kurye", new[] { CodeFactoryMain.enmTypesCanBeGenerated.Insert });
+        Assert.Contains("CREATE PROC InsertGonderi", text);
+        Assert.Contains("CREATE PROC CheckGonderiExists", text);
+    }
+
+    [Fact]
     public void EntityClassOfTheSampleTable()
     {
         Sample.Connect();
@@ -45,6 +54,16 @@ public class TableLayerTests
         Assert.Contains("parDbConnector.ExecuteNonQuery(\"DeleteGonderiByGonderiId\",insDbParamCollection);", text);
         Assert.Contains("return parDbConnector.ExecuteDataTable(\"SelectGonderi\",null);", text);
         Assert.Contains("public void RestoreGonderiByGonderiId(entGonderi parEntGonderi, DbConnector parDbConnector)", text);
+    }
+
+    [Fact]
+    public void RestoreOfALowerCaseTableMatchesTheEntityAndTheBusinessCall()
+    {
+        Sample.Connect();
+        string data = new LayerGenerator.DataLayerGenerator().funGenerateDataLayer(Sample.Database, "adres", "Kurye", Sample.AllTypes);
+        string business = new LayerGenerator.BusinessLayerGenerator().funGenerateBusinessLayer(Sample.Database, "adres", "Kurye", Sample.AllTypes);
+        Assert.Contains("public void RestoreAdresByAdresId(entAdres ", data);
+        Assert.Contains("insDatAdres.RestoreAdresByAdresId(", business);
     }
 
     [Fact]
@@ -71,8 +90,11 @@ public class TableLayerTests
         Assert.Equal(new[] { "InsertGonderi", "UpdateGonderiByGonderiId", "DeleteGonderiByGonderiId", "SelectGonderi", "SelectGonderiByGonderiId" }, methods);
         Assert.Contains("public class wspGonderi : System.Web.Services.WebService", webService);
         Assert.Contains("public class wssGonderi", proxy);
+        Assert.DoesNotContain("}/// <summary>", webService);
+        Assert.Contains("return insWspAirImport.SelectGonderi();", proxy);
         foreach (string method in methods)
         {
+            Assert.DoesNotContain("return insWspAirImport." + method + "(parEntGonderi)", proxy);
             Assert.Contains("insBusGonderi." + method + "(", webService);
             Assert.Matches(@"public \w+ " + method + @"\(", proxy);
             Assert.Contains("insWspAirImport." + method + "(", proxy);

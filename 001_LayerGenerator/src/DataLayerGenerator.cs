@@ -330,9 +330,9 @@ namespace LayerGenerator
 
             rStringBuilder.Append("\r\n\t\t");
             // Restore passes only the identifier columns to the restore procedure.
-            rStringBuilder.Append("public void " + memConfClassFunctionIdentifier + memConfRestoreFunctionName + funChangeSpaceByLowLine(parTableName) + memIdentifierHeader);
+            rStringBuilder.Append("public void " + memConfClassFunctionIdentifier + memConfRestoreFunctionName + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) + memIdentifierHeader);
             rStringBuilder.Append("(");
-            rStringBuilder.Append("" + memConfEntityLayerIdentifier + funChangeSpaceByLowLine(parTableName) + " " + memConfFunctionParameterIdentifier + funMakeFirstCharacterUpper(memConfEntityLayerIdentifier) + funChangeSpaceByLowLine(parTableName));
+            rStringBuilder.Append("" + memConfEntityLayerIdentifier + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) + " " + memConfFunctionParameterIdentifier + funMakeFirstCharacterUpper(memConfEntityLayerIdentifier) + funChangeSpaceByLowLine(parTableName));
             rStringBuilder.Append(", " + memDataAccessLayerName + " " + memDataAccessLayerPropertyName);
             rStringBuilder.Append(")");
             rStringBuilder.Append("\r\n\t\t");

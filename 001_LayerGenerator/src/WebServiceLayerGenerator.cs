@@ -108,8 +108,8 @@ namespace LayerGenerator
             varBuilder.Append("\r\n");
             varBuilder.Append("{");
             // The newline and tab after the opening brace indent the first generated method. Each
-            // method builder other than Select begins with its own newline and tab, so one block
-            // leads into the next without blank gaps.
+            // method builder begins with its own newline and tab, so each method starts on a line of
+            // its own.
             varBuilder.Append("\r\n\t");
             // Methods are written in the order the caller lists them in the array, not in a fixed
             // order. A value that appears twice produces the same method twice, and the generated
@@ -157,9 +157,8 @@ namespace LayerGenerator
         }
         /// <summary>
         /// Builds a parameterless web method that returns the DataSet from the business class's
-        /// select method, whose name has the same shape. The text begins directly with "///
-        /// &lt;summary&gt;" and no leading newline, so it relies on the class-opening indentation
-        /// when Select comes first in the array.
+        /// select method, whose name has the same shape. Like every other builder, the text begins
+        /// with a newline and tab, so it starts on its own line wherever Select comes in the array.
         /// </summary>
         private string funGenerateWebServiceSelectFunction(string parTableName)
         /// <summary>
@@ -169,6 +168,7 @@ namespace LayerGenerator
         /// <returns>Returns String For Select Method</returns>
         {
             StringBuilder varBuilder = new StringBuilder();
+            varBuilder.Append("\r\n\t");
             varBuilder.Append("/// <summary>");
             varBuilder.Append("\r\n\t");
             varBuilder.Append("/// Passes The Data Of ");

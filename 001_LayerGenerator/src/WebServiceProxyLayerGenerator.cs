@@ -270,7 +270,6 @@ namespace LayerGenerator
             theStrBuilder.Append(memConfWebServiceLayerIdentifier + memConfProjectName);
             theStrBuilder.Append("();");
             theStrBuilder.Append("\r\n\t\t\t");
-            theStrBuilder.Append("return ");
             theStrBuilder.Append(memConfClassInstanceIdentifier);
             theStrBuilder.Append(funMakeFirstCharacterUpper(memConfWebServiceLayerIdentifier) + funMakeFirstCharacterUpper(memConfProjectName));
             theStrBuilder.Append(".");
@@ -350,7 +349,6 @@ namespace LayerGenerator
             theStrBuilder.Append(memConfWebServiceLayerIdentifier + memConfProjectName);
             theStrBuilder.Append("();");
             theStrBuilder.Append("\r\n\t\t\t");
-            theStrBuilder.Append("return ");
             theStrBuilder.Append(memConfClassInstanceIdentifier);
             theStrBuilder.Append(funMakeFirstCharacterUpper(memConfWebServiceLayerIdentifier) + funMakeFirstCharacterUpper(memConfProjectName));
             theStrBuilder.Append(".");
@@ -427,7 +425,6 @@ namespace LayerGenerator
             theStrBuilder.Append(memConfWebServiceLayerIdentifier + memConfProjectName);
             theStrBuilder.Append("();");
             theStrBuilder.Append("\r\n\t\t\t");
-            theStrBuilder.Append("return ");
             theStrBuilder.Append(memConfClassInstanceIdentifier);
             theStrBuilder.Append(funMakeFirstCharacterUpper(memConfWebServiceLayerIdentifier) + funMakeFirstCharacterUpper(memConfProjectName));
             theStrBuilder.Append(".");
@@ -502,7 +499,6 @@ namespace LayerGenerator
             theStrBuilder.Append(memConfWebServiceLayerIdentifier + memConfProjectName);
             theStrBuilder.Append("();");
             theStrBuilder.Append("\r\n\t\t\t");
-            theStrBuilder.Append("return ");
             theStrBuilder.Append(memConfClassInstanceIdentifier);
             theStrBuilder.Append(funMakeFirstCharacterUpper(memConfWebServiceLayerIdentifier) + funMakeFirstCharacterUpper(memConfProjectName));
             theStrBuilder.Append(".");
@@ -582,7 +578,6 @@ namespace LayerGenerator
             theStrBuilder.Append(memConfWebServiceLayerIdentifier + memConfProjectName);
             theStrBuilder.Append("();");
             theStrBuilder.Append("\r\n\t\t\t");
-            theStrBuilder.Append("return ");
             theStrBuilder.Append(memConfClassInstanceIdentifier);
             theStrBuilder.Append(funMakeFirstCharacterUpper(memConfWebServiceLayerIdentifier) + funMakeFirstCharacterUpper(memConfProjectName));
             theStrBuilder.Append(".");

@@ -311,10 +311,10 @@ namespace Main
                 nonIdentifierColumns = new Column[nonIdentifierType],
                 notIsdeletedColumns = new Column[memHasIsDeletedField ? columns.Length - 1 : columns.Length],
                 nonIdentifierColumnsIsDeleted;
-            // Without an identity column one extra slot is allocated, because the fill loop below
-            // puts every non-identity column (including key columns) into this array.
+            // Without an identity column one slot per identifier column is added, because the fill
+            // loop below puts every non-identity column (including key columns) into this array.
             if (identityColumnCount != 0) nonIdentifierColumnsIsDeleted = new Column[nonIdentityColumnsCount];
-            else nonIdentifierColumnsIsDeleted = new Column[nonIdentityColumnsCount + 1];
+            else nonIdentifierColumnsIsDeleted = new Column[nonIdentityColumnsCount + identifierType];
             Column[] isDeletedColumns = new Column[memHasIsDeletedField ? 1 : 0];
             int columnsCounter = 0, primaryKeyColumnsCounter = 0, nonPrimaryKeyColumnsCounter = 0, identityColumnsCounter = 0, nonIdentityColumnsCounter = 0, nonIdentifierColumnsCounter = 0, nonidentifiercolumnsisdeletedcounter = 0;
 
@@ -325,12 +325,11 @@ namespace Main
                     // SQL-DMO collections are 1-based, so Item(1) is the first column. When there
                     // is no key and no identity, the first column is treated as the identifier.
                     identifierColumns[0] = (Column)_Table.Columns.Item(1);
-                    // The loop starts from Item(1) and writes into index c - 1, so the last column
-                    // is never read and index 0 gets the same column that was used as the
-                    // identifier.
+                    // The loop reads Item(c + 1) into index c - 1, so the non-identifier columns
+                    // are columns 2..Count.
                     for (int c = 1; c < _Table.Columns.Count; c++)
                     {
-                        nonIdentifierColumns[c - 1] = (Column)_Table.Columns.Item(c);
+                        nonIdentifierColumns[c - 1] = (Column)_Table.Columns.Item(c + 1);
                     }
                 }
                 else

@@ -143,26 +143,21 @@ namespace MethodGenerator
                 stringBuilder.Append(CodeFactoryMain.memConfClassFunctionIdentifier);
                 stringBuilder.Append(parStoredProcedureName);
                 stringBuilder.Append("(");
-                // Entity arguments are passed only when the text contains "where"; otherwise the
-                // call carries just the DAL instance.
-                if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("where") > -1)
+                // The entity arguments are always passed, as the data method declares them, and
+                // each call is closed with the DAL instance.
+                for (int j = 0; j < storedProcedureDependencies.Length / 4; j++)
                 {
-                    for (int j = 0; j < storedProcedureDependencies.Length / 4; j++)
-                    {
-                        stringBuilder.Append("");
-                        stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
-                        stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
-                        stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[j, 1]));
-                        stringBuilder.Append(",");
-                    }
+                    stringBuilder.Append("");
+                    stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
+                    stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
+                    stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[j, 1]));
+                    stringBuilder.Append(",");
                 }
+                stringBuilder.Append("");
+                stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
+                stringBuilder.Append("Dal");
+                stringBuilder.Append(");");
             }
-            // The DAL instance argument and closing ");" are appended once after the loop, so only
-            // the last call line is closed; earlier ones run into the next line's text.
-            stringBuilder.Append("");
-            stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
-            stringBuilder.Append("Dal");
-            stringBuilder.Append(");");
 
             stringBuilder.Append("\r\n}");
 

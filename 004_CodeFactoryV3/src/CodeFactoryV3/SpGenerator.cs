@@ -57,22 +57,18 @@ namespace CodeFactoryV3
                 else if(l_enmTypesCanBeGenerated==enmTypesCanBeGenerated.Insert)
                 {
                     // With the deleted-flag field present, the insert variant that writes the flag
-                    // as 0 is used, and the flag stays false, so that branch by itself does not
-                    // add the Exists procedure.
+                    // as 0 is used. Either way the Exists procedure is added.
                     if(CodeFactoryMain.memHasIsDeletedField==true)
                         lcStringBuilder.Append(funGenerateInsertSpExists(parTableName));
                     else
-                    {
                         lcStringBuilder.Append(funGenerateInsertSp(parTableName));
-                        llInsertSpGenerated=true;
-                    }
+                    llInsertSpGenerated=true;
                 }
                 else if(l_enmTypesCanBeGenerated==enmTypesCanBeGenerated.Update)
                 {
                     lcStringBuilder.Append(funGenerateUpdateSp(parTableName));
                     // The flag is set after Update too, so the Exists procedure is emitted once
-                    // whenever Insert without the deleted-flag field or Update was requested,
-                    // however many times they appear.
+                    // whenever Insert or Update was requested, however many times they appear.
                     llInsertSpGenerated=true;
                 }
                 else if(l_enmTypesCanBeGenerated==enmTypesCanBeGenerated.Delete)
