@@ -407,6 +407,8 @@ namespace SQLDMO
         private readonly SQLServer memServer;
         private readonly string memOwner, memName, memBody;
         private readonly bool memSystemObject;
+        private List<string[]> memParameterRows;
+        private QueryResults memParents;
 
         public StoredProcedure() { }
 
@@ -423,9 +425,10 @@ namespace SQLDMO
         public string Owner { get { return memOwner; } }
         public bool SystemObject { get { return memSystemObject; } }
 
+        /// <summary>Read once, as Table reads its columns: callers ask for every cell anew.</summary>
         private List<string[]> funParameterRows()
         {
-            return memServer.funQuery("SELECT PARAMETER_NAME, DATA_TYPE, CHARACTER_MAXIMUM_LENGTH, ORDINAL_POSITION, PARAMETER_MODE, DTD_IDENTIFIER FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = @p0 AND SPECIFIC_NAME = @p1 AND ROUTINE_TYPE = 'PROCEDURE' ORDER BY ORDINAL_POSITION", memOwner, memName);
+            return memParameterRows ?? (memParameterRows = memServer.funQuery("SELECT PARAMETER_NAME, DATA_TYPE, CHARACTER_MAXIMUM_LENGTH, ORDINAL_POSITION, PARAMETER_MODE, DTD_IDENTIFIER FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = @p0 AND SPECIFIC_NAME = @p1 AND ROUTINE_TYPE = 'PROCEDURE' ORDER BY ORDINAL_POSITION", memOwner, memName));
         }
 
         /// <summary>The whole definition: the CREATE PROCEDURE line with its parameters, then the body.</summary>
@@ -459,11 +462,12 @@ namespace SQLDMO
         /// </summary>
         public QueryResults EnumDependencies(SQLDMO_DEPENDENCY_TYPE parType)
         {
+            if (memParents != null) return memParents;
             QueryResults insResults = new QueryResults(4);
             foreach (string[] row in memServer.funQuery("SELECT TABLE_TYPE, TABLE_NAME, TABLE_SCHEMA FROM information_schema.TABLES WHERE TABLE_SCHEMA = @p0 AND TABLE_TYPE = 'BASE TABLE' ORDER BY TABLE_NAME", memOwner))
                 if (Regex.IsMatch(memBody, @"\b" + Regex.Escape(row[1]) + @"\b", RegexOptions.IgnoreCase))
                     insResults.memRows.Add(new string[] { row[0], row[1], row[2], (insResults.Rows + 1).ToString() });
-            return insResults;
+            return memParents = insResults;
         }
     }
 
