@@ -268,10 +268,9 @@ namespace Main
 
 		public static void funConnect()
 		{
-			// LoginSecure is set only for Windows authentication and is never reset here, so a
-			// later SQL login on the same static server object keeps it on.
-			if (NetronCodeFactoryMain.proAuthenticationType == NetronCodeFactoryMain.enmAuthenticationType.WindowsAuthentication)
-				insSQLServer.LoginSecure = true;
+			// LoginSecure follows the authentication type, so a later SQL login on the same static
+			// server object uses the login and password.
+			insSQLServer.LoginSecure = NetronCodeFactoryMain.proAuthenticationType == NetronCodeFactoryMain.enmAuthenticationType.WindowsAuthentication;
 			try
 			{
 				insSQLServer.Connect(NetronCodeFactoryMain.proDataSource, NetronCodeFactoryMain.proUserId, NetronCodeFactoryMain.proPassword);
