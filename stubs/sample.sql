@@ -44,21 +44,52 @@ CREATE TABLE adres (
     SilinmisMi bit NOT NULL DEFAULT 0
 );
 
+-- Two foreign keys to the same lookup table, a decimal of another size and a bit column
+-- under another name than the soft-delete one.
+CREATE TABLE Tasima (
+    TasimaId int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    CikisSehirId int NOT NULL,
+    VarisSehirId int NOT NULL,
+    Agirlik decimal(10,3) NOT NULL,
+    Pasif bit NOT NULL DEFAULT 0,
+    CONSTRAINT FK_Tasima_CikisSehir FOREIGN KEY (CikisSehirId) REFERENCES Sehir (SehirId),
+    CONSTRAINT FK_Tasima_VarisSehir FOREIGN KEY (VarisSehirId) REFERENCES Sehir (SehirId)
+);
+
+-- A string key and one more column of the same type.
+CREATE TABLE Ulke (
+    UlkeKodu char(2) NOT NULL PRIMARY KEY,
+    UlkeAdi varchar(50) NOT NULL
+);
+
 DELIMITER //
 CREATE PROCEDURE GonderiEkle(IN pSehirId int, IN pAlici varchar(100), IN pUcret decimal(18,2), OUT pGonderiId int)
 BEGIN
     INSERT INTO Gonderi (SehirId, Alici, Ucret, Acil, SilinmisMi) VALUES (pSehirId, pAlici, pUcret, 0, 0);
     SET pGonderiId = LAST_INSERT_ID();
 END //
+-- Selects from two tables.
 CREATE PROCEDURE GonderiListele(IN pSehirId int)
 BEGIN
-    SELECT * FROM Gonderi WHERE SehirId = pSehirId AND SilinmisMi = 0;
+    SELECT g.*, s.SehirAdi FROM Gonderi g JOIN Sehir s ON s.SehirId = g.SehirId WHERE g.SehirId = pSehirId AND g.SilinmisMi = 0;
 END //
 -- Names two tables.
 CREATE PROCEDURE GonderiDurumEkle(IN pGonderiId int, IN pSiraNo int, IN pAciklama varchar(200))
 BEGIN
     INSERT INTO GonderiDurum (GonderiId, SiraNo, Aciklama) VALUES (pGonderiId, pSiraNo, pAciklama);
     UPDATE Gonderi SET TeslimTarihi = NOW() WHERE GonderiId = pGonderiId;
+END //
+-- Two output parameters.
+CREATE PROCEDURE GonderiTeslimEt(IN pGonderiId int, OUT pTeslimTarihi datetime, OUT pAcil bit)
+BEGIN
+    SET pTeslimTarihi = NOW();
+    SET pAcil = 0;
+    UPDATE Gonderi SET TeslimTarihi = pTeslimTarihi, Acil = pAcil WHERE GonderiId = pGonderiId;
+END //
+-- Names no table.
+CREATE PROCEDURE SunucuSaati(OUT pSaat datetime)
+BEGIN
+    SET pSaat = NOW();
 END //
 DELIMITER ;
 

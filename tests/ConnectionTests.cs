@@ -43,7 +43,7 @@ public class ConnectionTests
         CodeFactoryMain.funFillTreeView(ref tree);
         TreeNode database = Assert.Single(tree.Nodes.Cast<TreeNode>());
         Assert.Equal("Kurye", database.Text);
-        Assert.Equal(new[] { "adres", "Gonderi", "GonderiDurum", "Kayit", "Sehir" }, database.Nodes.Cast<TreeNode>().Select(n => n.Text));
+        Assert.Equal(new[] { "adres", "Gonderi", "GonderiDurum", "Kayit", "Sehir", "Tasima", "Ulke" }, database.Nodes.Cast<TreeNode>().Select(n => n.Text));
         Assert.Equal("Kurye", database.Nodes[0].Tag);
 
         CodeFactoryMain.funDisconnect();
@@ -58,7 +58,7 @@ public class ConnectionTests
         TreeView tree = new TreeView();
         CodeFactoryMain.funFillTreeViewWithStoredProcedures(ref tree);
         TreeNode database = Assert.Single(tree.Nodes.Cast<TreeNode>());
-        Assert.Equal(new[] { "GonderiDurumEkle", "GonderiEkle", "GonderiListele" }, database.Nodes.Cast<TreeNode>().Select(n => n.Text));
+        Assert.Equal(new[] { "GonderiDurumEkle", "GonderiEkle", "GonderiListele", "GonderiTeslimEt", "SunucuSaati" }, database.Nodes.Cast<TreeNode>().Select(n => n.Text));
         Assert.Equal("Kurye", database.Nodes[0].Tag);
     }
 
