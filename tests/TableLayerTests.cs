@@ -32,6 +32,36 @@ public class TableLayerTests
     }
 
     [Fact]
+    public void StoredProcedureScriptFollowsTheSoftDeleteNameAndTheDecimalSize()
+    {
+        Sample.Connect();
+        CodeFactoryMain.memIsDeletedFieldName = "Pasif";
+        try
+        {
+            string text = new CodeFactoryV3.SpGenerator().funGenerateSps(Sample.Database, "Tasima", "Kurye", Sample.AllTypes);
+            Assert.Contains("INSERT INTO Tasima(CikisSehirId,VarisSehirId,Agirlik,Pasif) VALUES(@pCikisSehirId,@pVarisSehirId,@pAgirlik,0)", text);
+            Assert.Contains("@pAgirlik decimal(10,3)", text);
+        }
+        finally
+        {
+            CodeFactoryMain.memIsDeletedFieldName = "SilinmisMi";
+        }
+    }
+
+    [Fact]
+    public void InsertProcedureOfATableWithoutIdentityReturnsNoKey()
+    {
+        Sample.Connect();
+        string text = new CodeFactoryV3.SpGenerator().funGenerateSps(Sample.Database, "GonderiDurum", "Kurye", new[] { CodeFactoryMain.enmTypesCanBeGenerated.Insert });
+        Assert.DoesNotContain("@@IDENTITY", text);
+        new NetronCodeFactoryMain("(local)");
+        NetronCodeFactoryMain.funConnect();
+        string older = new NetronCodeFactoryv2.SpGenerator().funGenerateSps(Sample.Database, "GonderiDurum", "Kurye", new[] { NetronCodeFactoryMain.enmTypesCanBeGenerated.Insert });
+        Assert.Contains("@pAciklama varchar(200)\r\n\t)", older);
+        Assert.DoesNotContain("@@IDENTITY", older);
+    }
+
+    [Fact]
     public void EntityClassOfTheSampleTable()
     {
         Sample.Connect();

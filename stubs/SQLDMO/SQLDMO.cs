@@ -247,8 +247,8 @@ namespace SQLDMO
                 if (memColumns == null)
                 {
                     memColumns = new Columns();
-                    foreach (string[] row in memServer.funQuery("SELECT COLUMN_NAME, DATA_TYPE, CHARACTER_MAXIMUM_LENGTH, IS_NULLABLE, COLUMN_KEY, EXTRA FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = @p0 AND TABLE_NAME = @p1 ORDER BY ORDINAL_POSITION", memOwner, memName))
-                        memColumns.memItems.Add(new Column(row[0], row[1], SQLServer.funLength(row[1], row[2]), row[3] == "YES", row[4] == "PRI", row[5].Contains("auto_increment")));
+                    foreach (string[] row in memServer.funQuery("SELECT COLUMN_NAME, DATA_TYPE, CHARACTER_MAXIMUM_LENGTH, IS_NULLABLE, COLUMN_KEY, EXTRA, NUMERIC_PRECISION, NUMERIC_SCALE FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = @p0 AND TABLE_NAME = @p1 ORDER BY ORDINAL_POSITION", memOwner, memName))
+                        memColumns.memItems.Add(new Column(row[0], row[1], SQLServer.funLength(row[1], row[2]), row[3] == "YES", row[4] == "PRI", row[5].Contains("auto_increment"), row[6] == null ? 0 : int.Parse(row[6]), row[7] == null ? 0 : int.Parse(row[7])));
                 }
                 return memColumns;
             }
@@ -328,10 +328,10 @@ namespace SQLDMO
     public class Column : _Column
     {
         private readonly string memName, memDatatype;
-        private readonly int memLength;
+        private readonly int memLength, memNumericPrecision, memNumericScale;
         private readonly bool memAllowNulls, memInPrimaryKey, memIdentity;
 
-        internal Column(string parName, string parDatatype, int parLength, bool parAllowNulls, bool parInPrimaryKey, bool parIdentity)
+        internal Column(string parName, string parDatatype, int parLength, bool parAllowNulls, bool parInPrimaryKey, bool parIdentity, int parNumericPrecision, int parNumericScale)
         {
             memName = parName;
             memDatatype = parDatatype;
@@ -339,6 +339,8 @@ namespace SQLDMO
             memAllowNulls = parAllowNulls;
             memInPrimaryKey = parInPrimaryKey;
             memIdentity = parIdentity;
+            memNumericPrecision = parNumericPrecision;
+            memNumericScale = parNumericScale;
         }
 
         public string Name { get { return memName; } }
@@ -347,6 +349,9 @@ namespace SQLDMO
         public bool AllowNulls { get { return memAllowNulls; } }
         public bool InPrimaryKey { get { return memInPrimaryKey; } }
         public bool Identity { get { return memIdentity; } }
+        /// <summary>Digits and decimal places of a numeric type, else 0.</summary>
+        public int NumericPrecision { get { return memNumericPrecision; } }
+        public int NumericScale { get { return memNumericScale; } }
     }
 
     public class Keys : IEnumerable

@@ -332,13 +332,16 @@ namespace CodeFactoryV3
             lcStringBuilder.Append(")");
 
             lcStringBuilder.Append("\r\n\t");
-            lcStringBuilder.Append("SET ");
+            // Only a table with an identity column gets the new key back: the identity is then
+            // the first identifier column, declared above as an output parameter.
+            if(CodeFactoryMain.memIdentityColumns.Length!=0)
+            {
+                lcStringBuilder.Append("SET ");
 
-            lcStringBuilder.Append(CodeFactoryMain.memConfSpParameterIdentifier);
-            // Only the first identifier column receives @@IDENTITY, so this assumes at least one
-            // identifier column; an empty array throws IndexOutOfRangeException here.
-            lcStringBuilder.Append(CodeFactoryMain.memIdentifierColumns[0].Name);
-            lcStringBuilder.Append(" = @@IDENTITY");
+                lcStringBuilder.Append(CodeFactoryMain.memConfSpParameterIdentifier);
+                lcStringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(CodeFactoryMain.memIdentifierColumns[0].Name));
+                lcStringBuilder.Append(" = @@IDENTITY");
+            }
             lcStringBuilder.Append("\r\n\t");
 
             return lcStringBuilder.ToString();
@@ -385,10 +388,9 @@ namespace CodeFactoryV3
             lcStringBuilder.Append(
                 funGenerateColumnsForInsertStatement(CodeFactoryMain.memNonIdentifierColumnsIsDeleted));
             
-            // The deleted-flag column name is written here as a literal, unlike the other
-            // generators, which use memIsDeletedFieldName; the two have to match for this
-            // procedure to compile.
-            lcStringBuilder.Append(",SilinmisMi");
+            // The deleted-flag column is named by memIsDeletedFieldName, as in the other
+            // procedures.
+            lcStringBuilder.Append(","+CodeFactoryMain.memIsDeletedFieldName);
             lcStringBuilder.Append(") VALUES(");
 
             lcStringBuilder.Append(
@@ -400,11 +402,14 @@ namespace CodeFactoryV3
             lcStringBuilder.Append(")");
 
             lcStringBuilder.Append("\r\n\t");
-            lcStringBuilder.Append("SET ");
+            if(CodeFactoryMain.memIdentityColumns.Length!=0)
+            {
+                lcStringBuilder.Append("SET ");
 
-            lcStringBuilder.Append(CodeFactoryMain.memConfSpParameterIdentifier);
-            lcStringBuilder.Append(CodeFactoryMain.memIdentifierColumns[0].Name);
-            lcStringBuilder.Append(" = @@IDENTITY");
+                lcStringBuilder.Append(CodeFactoryMain.memConfSpParameterIdentifier);
+                lcStringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(CodeFactoryMain.memIdentifierColumns[0].Name));
+                lcStringBuilder.Append(" = @@IDENTITY");
+            }
             lcStringBuilder.Append("\r\n\t");
 
             return lcStringBuilder.ToString();
@@ -567,12 +572,11 @@ namespace CodeFactoryV3
 
 
 
-                // Decimal parameters always get precision 18 and scale 2, whatever the column's
-                // own precision, so values with more digits are rounded or overflow.
+                // Decimal parameters get the column's own precision and scale, e.g. decimal(10,3).
                 if(parColumns[intForindex].Datatype=="decimal")
                 {
                     lcStringBuilder.Append("(");
-                    lcStringBuilder.Append("18,2");
+                    lcStringBuilder.Append(parColumns[intForindex].NumericPrecision+","+parColumns[intForindex].NumericScale);
                     lcStringBuilder.Append(")");
                 }
 

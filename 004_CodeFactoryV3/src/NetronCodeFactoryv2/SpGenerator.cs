@@ -148,9 +148,10 @@ namespace NetronCodeFactoryv2
 			sb.Append("\r\n\t");
 			sb.Append("(");
 			sb.Append(funGenerateSqlVariables(NetronCodeFactoryMain.memNonIdentityColumns, false));
-			// The comma is always written, so with no non-identity columns the list starts with a
-			// bare comma, and with no identity columns it ends with one.
-			sb.Append(",");
+			// The comma goes in only when identity output parameters follow; with no non-identity
+			// columns the list starts with a bare comma.
+			if (NetronCodeFactoryMain.memIdentityColumns.Length != 0)
+				sb.Append(",");
 			sb.Append("\r\n\t");
 			// Identity columns are declared last and marked output so the caller gets back the
 			// value the server assigns; they are left out of the INSERT column list because SQL
@@ -166,11 +167,11 @@ namespace NetronCodeFactoryv2
                         
 			//returning the new identity value through the OUTPUT param.
 			sb.Append("\r\n\t");
-			// The OUTPUT parameter is named after the first key column, while its declaration
-			// comes from the identity columns; the two must name the same column or the generated
-			// procedure will not compile. @@IDENTITY returns the last identity made in the
+			// The OUTPUT parameter is the first identity column, named as in its declaration above;
+			// a table without one gets no SET. @@IDENTITY returns the last identity made in the
 			// session, which can be one produced by a trigger on another table.
-			sb.Append("SET " + NetronCodeFactoryMain.memConfSpParameterIdentifier + NetronCodeFactoryMain.memIdentifierColumns[0].Name + " = @@IDENTITY");
+			if (NetronCodeFactoryMain.memIdentityColumns.Length != 0)
+				sb.Append("SET " + NetronCodeFactoryMain.memConfSpParameterIdentifier + NetronCodeFactoryMain.funChangeSpaceByLowLine(NetronCodeFactoryMain.memIdentityColumns[0].Name) + " = @@IDENTITY");
 
 			sb.Append("\r\n\t");
 			return sb.ToString();
@@ -191,6 +192,11 @@ namespace NetronCodeFactoryv2
 					&& parColumns[i].Datatype != "decimal" && parColumns[i].Datatype != "float" && parColumns[i].Datatype != "real" && parColumns[i].Datatype != "bit")
 				{
 					sb.Append("(" + parColumns[i].Length + ")");
+				}
+				// Decimal parameters get the column's own precision and scale.
+				if (parColumns[i].Datatype == "decimal")
+				{
+					sb.Append("(" + parColumns[i].NumericPrecision + "," + parColumns[i].NumericScale + ")");
 				}
 				
 				if(parGenerateParametersAsOutput)
