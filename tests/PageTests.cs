@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -35,6 +36,18 @@ public class PageTests
         Assert.Contains("<cc1:WiseComboBox ID=\"wcmSehirId\" runat=\"server\" ControlsLabel=\"lblSehirId\" AllowNull=\"false\" OnNeedsDataSource=\"wcmSehirId_NeedsDataSource\"></cc1:WiseComboBox>", markup);
         Assert.Contains("<cc1:WiseTextBox ID=\"wtbAlici\" runat=\"server\" ControlsLabel=\"lblAlici\" MaxLength = \"100\"", markup);
         Assert.DoesNotContain("ID=\"wnbGonderiId\"", markup);
+    }
+
+    [Fact]
+    public void EditPageGivesEachComboItsHandlerAndConvertsAStringKey()
+    {
+        Sample.Connect();
+        string code = new LayerGenerator.ASPNetGuiLayerGenerator().funGenerateFormEditCsFile(Sample.Database, "Tasima", "Kurye", Sample.AllTypes);
+        Assert.Contains("protected bool wcmCikisSehirId_NeedsDataSource()", code);
+        Assert.Contains("protected bool wcmVarisSehirId_NeedsDataSource()", code);
+        Assert.Equal(code.Count(c => c == '{'), code.Count(c => c == '}'));
+        code = new LayerGenerator.ASPNetGuiLayerGenerator().funGenerateFormEditCsFile(Sample.Database, "Ulke", "Kurye", Sample.AllTypes);
+        Assert.Contains("this.Entity.UlkeKodu = ViewState[\"Id\"].ToString();", code);
     }
 
     [Fact]

@@ -74,6 +74,15 @@ public class TableLayerTests
     }
 
     [Fact]
+    public void EntityClassWritesOneConstructorASignature()
+    {
+        Sample.Connect();
+        string text = new LayerGenerator.EntityObjectGenerator().funGenerateEntityObject(Sample.Database, "Ulke", "Kurye", Sample.AllTypes);
+        Assert.Single(Regex.Matches(text, @"public entUlke\(string \w+\)").Cast<Match>());
+        Assert.Contains("public entUlke(string parUlkeKodu, string parUlkeAdi)", text);
+    }
+
+    [Fact]
     public void DataLayerClassOfTheSampleTable()
     {
         Sample.Connect();
@@ -107,6 +116,22 @@ public class TableLayerTests
         Assert.Contains("insDatGonderi.RestoreGonderiByGonderiId(parEntGonderi, insDbConnector);", text);
         Assert.Contains("public void DeleteGonderiByGonderiId(entGonderi parEntGonderi)", text);
         Assert.Contains("return insDatGonderi.SelectGonderi(insDbConnector);", text);
+    }
+
+    [Fact]
+    public void BusinessSelectTakesTheFunctionIdentifierFirst()
+    {
+        Sample.Connect();
+        CodeFactoryMain.memConfClassFunctionIdentifier = "fun";
+        try
+        {
+            string text = new LayerGenerator.BusinessLayerGenerator().funGenerateBusinessLayer(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
+            Assert.Contains("public DataTable funSelectGonderi()", text);
+        }
+        finally
+        {
+            CodeFactoryMain.memConfClassFunctionIdentifier = "";
+        }
     }
 
     [Fact]

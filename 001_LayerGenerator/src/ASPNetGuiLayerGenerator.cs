@@ -212,10 +212,9 @@ namespace LayerGenerator
             vBuild.Append("\r\n");
             vBuild.Append("/////");
             vBuild.Append("\r\n");
-            // CodeFile and Inherits use the raw table name, while the class name uses
-            // funChangeSpaceByLowLine. They agree only when that function leaves the name
-            // unchanged.
-            vBuild.Append("<%@ Page Language=\"C#\" MasterPageFile=\"~/MasterPage.master\" AutoEventWireup=\"true\" CodeFile=\"" + parTableName + ".aspx.cs\" Inherits=\"" + parTableName + "\"%>");
+            // CodeFile uses the raw table name, while Inherits names the code-behind class, whose
+            // name goes through funChangeSpaceByLowLine.
+            vBuild.Append("<%@ Page Language=\"C#\" MasterPageFile=\"~/MasterPage.master\" AutoEventWireup=\"true\" CodeFile=\"" + parTableName + ".aspx.cs\" Inherits=\"" + funChangeSpaceByLowLine(parTableName) + "\"%>");
             vBuild.Append("\r\n");
             vBuild.Append("<%@ Register Assembly=\"WiseWebControls\" Namespace=\"WiseWebControls\" TagPrefix=\"cc1\" %>");
             vBuild.Append("\r\n");
@@ -437,11 +436,10 @@ namespace LayerGenerator
                             {
                                 if (vComboRow.ItemArray[1].ToString() == "combo")
                                 {
-                                    // The DataTable and business object are declared only when the
-                                    // text so far does not already mention the DataTable for this
-                                    // referenced table. SetData and the return below are emitted
-                                    // either way.
-                                    if (vBuild.ToString().IndexOf(memConfClassInstanceIdentifier + "DataTable" + funChangeSpaceByLowLine(vComboRow.ItemArray[4].ToString())) == -1)
+                                    // Each combo gets its own handler, as the markup wires it, even
+                                    // when two combos read the same referenced table; the text so
+                                    // far is searched for this combo's handler only.
+                                    if (vBuild.ToString().IndexOf(vControlTypes.Tables[0].Select("dataType='combo' And Platform='Web' And isDefault='1'")[0].ItemArray[4] + vComboRow.ItemArray[0].ToString() + "_NeedsDataSource()") == -1)
                                     {
                                         vBuild.Append("\r\n\t\t");
                                         vBuild.Append("protected bool " + vControlTypes.Tables[0].Select("dataType='combo' And Platform='Web' And isDefault='1'")[0].ItemArray[4] + vComboRow.ItemArray[0].ToString() + "_NeedsDataSource()");
@@ -597,10 +595,10 @@ namespace LayerGenerator
                             vBuild.Append("\r\n\t\t");
                             vBuild.Append("{");
                             vBuild.Append("\r\n\t\t\t");
-                            // The key comes from ViewState["Id"] through Convert.ToInt32 and goes
-                            // into the first identifier column only. This assumes that column
-                            // holds an int.
-                            vBuild.Append("this.Entity." + memIdentifierColumns[0].Name + " = Convert.ToInt32(ViewState[\"Id\"]);");
+                            // The key comes from ViewState["Id"] and goes into the first
+                            // identifier column only, converted the same way as in the grid delete
+                            // handler.
+                            vBuild.Append("this.Entity." + memIdentifierColumns[0].Name + " = " + (funSqlTypeToCSharpType(memIdentifierColumns[0]) != "string" ? "Convert.To" + funSqlTypeToCSharpTypeForOutputParameter(memIdentifierColumns[0].Datatype) + "(" : "") + "ViewState[\"Id\"]" + (funSqlTypeToCSharpType(memIdentifierColumns[0]) != "string" ? ")" : ".ToString()") + ";");
                             vBuild.Append("\r\n\t\t");
                             vBuild.Append("this." + memGuiGenericBusName + "." + memConfUpdateFunctionName + funChangeSpaceByLowLine(vRow.ItemArray[0].ToString()) + memIdentifierHeader + "(" + "this." + memGuiGenericEntName + ");");
                             vBuild.Append(funGenerateValidation("this." + memGuiGenericBusName));
@@ -631,7 +629,7 @@ namespace LayerGenerator
             vBuild.Append("\r\n");
             vBuild.Append("/////");
             vBuild.Append("\r\n");
-            vBuild.Append("<%@ Page Language=\"C#\" AutoEventWireup=\"true\" CodeFile=\"" + parTableName + "Edit.aspx.cs\" Inherits=\"" + parTableName + "Edit\"%>");
+            vBuild.Append("<%@ Page Language=\"C#\" AutoEventWireup=\"true\" CodeFile=\"" + parTableName + "Edit.aspx.cs\" Inherits=\"" + funChangeSpaceByLowLine(parTableName) + "Edit\"%>");
             vBuild.Append("\r\n");
             vBuild.Append("<%@ Register Assembly=\"WiseWebControls\" Namespace=\"WiseWebControls\" TagPrefix=\"cc1\" %>");
             vBuild.Append("\r\n");

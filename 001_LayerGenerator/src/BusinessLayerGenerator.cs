@@ -153,7 +153,7 @@ namespace LayerGenerator
             // Select-all is the one generated method that returns a value. On a WiseException it
             // records the message in ErrorMessage and falls through to "return null", so callers
             // must check for null.
-            GeneratedCode.Append("public DataTable " + memConfSelectFunctionName + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) + memConfClassFunctionIdentifier + "()");
+            GeneratedCode.Append("public DataTable " + memConfClassFunctionIdentifier + memConfSelectFunctionName + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) + "()");
 
             GeneratedCode.Append("\r\n\t\t");
 

@@ -282,7 +282,7 @@ namespace LayerGenerator
             // with any "?" removed. For example, a mapping of "Int32?" produces
             // Convert.ToInt32(...). If the table has no identifier column, indexing [0] throws
             // while generating.
-            rStringBuilder.Append("" + memConfFunctionParameterIdentifier + funMakeFirstCharacterUpper(memConfEntityLayerIdentifier) + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) + "." + memConfClassPropertyIdentifier + memIdentifierColumns[0].Name + " = " + ((funSqlTypeToCSharpType(memIdentifierColumns[0])!="string")?"Convert.To"+funSqlTypeToCSharpTypeForOutputParameter(memIdentifierColumns[0].Datatype).Replace("?","")+"(":"")+"" + memConfClassInstanceIdentifier+memDbParameterName +".GetOutPutParameter().Value"  +((funSqlTypeToCSharpType(memIdentifierColumns[0])!="string")?")":".ToString()") +";");
+            rStringBuilder.Append("" + memConfFunctionParameterIdentifier + funMakeFirstCharacterUpper(memConfEntityLayerIdentifier) + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) + "." + memConfClassPropertyIdentifier + funChangeSpaceByLowLine(memIdentifierColumns[0].Name) + " = " + ((funSqlTypeToCSharpType(memIdentifierColumns[0])!="string")?"Convert.To"+funSqlTypeToCSharpTypeForOutputParameter(memIdentifierColumns[0].Datatype).Replace("?","")+"(":"")+"" + memConfClassInstanceIdentifier+memDbParameterName +".GetOutPutParameter().Value"  +((funSqlTypeToCSharpType(memIdentifierColumns[0])!="string")?")":".ToString()") +";");
 
             rStringBuilder.Append("\r\n\t\t");
             rStringBuilder.Append("}");

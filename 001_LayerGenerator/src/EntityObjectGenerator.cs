@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Data;
+using System.Collections.Generic;
 using SQLDMO;
 
 namespace LayerGenerator
@@ -25,51 +26,49 @@ namespace LayerGenerator
 			StringBuilder myStringBuilder = new StringBuilder();
 			
 			myStringBuilder.Append("/////");			myStringBuilder.Append("\r\n");			myStringBuilder.Append("////Class Name : " + memConfEntityLayerIdentifier + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) );			myStringBuilder.Append("\r\n");			myStringBuilder.Append("////Class Layer : " + funMakeFirstCharacterUpper(memConfEntityLayerIdentifier) + memConfProjectName );			myStringBuilder.Append("\r\n");			myStringBuilder.Append("/////");			myStringBuilder.Append("\r\n");			myStringBuilder.Append("using System;");			myStringBuilder.Append("\r\n");			myStringBuilder.Append("using System.Collections.Generic;");			myStringBuilder.Append("\r\n");			myStringBuilder.Append("using System.Text;");			myStringBuilder.Append("\r\n");			myStringBuilder.Append("using System.Data;");			myStringBuilder.Append("\r\n");			myStringBuilder.Append("\r\n");			myStringBuilder.Append("namespace " + "EntityLayer" );			myStringBuilder.Append("\r\n");			myStringBuilder.Append("{");			myStringBuilder.Append("\r\n\t");			myStringBuilder.Append("public class " + memConfEntityLayerIdentifier + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) );			myStringBuilder.Append("\r\n\t");			myStringBuilder.Append("{");			myStringBuilder.Append("\r\n\t");			myStringBuilder.Append("#region Members" + funGenerateEntityMembers(proAllColumns , parTableName ));			myStringBuilder.Append("\r\n\t");			myStringBuilder.Append("#endregion");			myStringBuilder.Append("\r\n\t");			myStringBuilder.Append("#region Properties" + funGenerateEntityProperties(proAllColumns , parTableName ));			myStringBuilder.Append("\r\n\t");			myStringBuilder.Append("#endregion");			myStringBuilder.Append("\r\n\t");			myStringBuilder.Append("#region Constuctors");
+			List<string> mySignatures = new List<string>();
 			foreach(enmTypesCanBeGenerated EnmTypeCanBeGenerated in parEnmTypesCanBeGenerated)
 			{
 				switch (EnmTypeCanBeGenerated)
 				{
 					case (enmTypesCanBeGenerated.Select):
-					// The duplicate check compares the whole generated constructor text against
-					// everything built so far, so a kind listed twice in the request is emitted
-					// only once. It cannot catch two different kinds whose constructors share a
-					// signature.
-					if(myStringBuilder.ToString().IndexOf(funGenerateEntitySelectCtor(parTableName)) == -1 )
+					// The duplicate check compares the constructor's parameter types with those
+					// of the constructors already written, so a kind listed twice in the request,
+					// or two kinds whose constructors share a signature, are emitted only once.
+					if(funIsNewConstructorSignature(mySignatures , new Column[0]))
 					{
 						myStringBuilder.Append(funGenerateEntitySelectCtor(parTableName));
 					}
 					break;
 
 					case (enmTypesCanBeGenerated.SelectById):
-					if(myStringBuilder.ToString().IndexOf(funGenerateEntitySelectByIdCtor(parTableName)) == -1 )
+					if(funIsNewConstructorSignature(mySignatures , proIdentifierColumns))
 					{
 						myStringBuilder.Append(funGenerateEntitySelectByIdCtor(parTableName));
 					}
 					break;
 
 					case (enmTypesCanBeGenerated.Insert):
-					if(myStringBuilder.ToString().IndexOf(funGenerateEntityInsertCtor(parTableName)) == -1 )
+					if(funIsNewConstructorSignature(mySignatures , proNonIdentifierColumns))
 					{
 						myStringBuilder.Append(funGenerateEntityInsertCtor(parTableName));
 					}
 					break;
 
 					case (enmTypesCanBeGenerated.Update):
-					// Update takes every column, so its constructor can clash with Insert when the
-					// table has no identifier columns. Both would then have the same parameter
-					// list, yet their text differs only if the column lists differ.
-					if(myStringBuilder.ToString().IndexOf(funGenerateEntityUpdateCtor(parTableName)) == -1 )
+					// Update takes every column, so it shares a signature with SelectById only
+					// when every column is an identifier column.
+					if(funIsNewConstructorSignature(mySignatures , proAllColumns))
 					{
 						myStringBuilder.Append(funGenerateEntityUpdateCtor(parTableName));
 					}
 					break;
 
 					case (enmTypesCanBeGenerated.Delete):
-					// Delete and SelectById produce identical text from the same identifier
-					// columns, so whichever is requested second is skipped by the IndexOf check.
-					// Without that check the generated class would declare the same constructor
-					// twice and fail to compile.
-					if(myStringBuilder.ToString().IndexOf(funGenerateEntityDeleteCtor(parTableName)) == -1 )
+					// Delete and SelectById take the same identifier columns, so whichever is
+					// requested second is skipped by the signature check. Without that check the
+					// generated class would declare the same constructor twice and fail to compile.
+					if(funIsNewConstructorSignature(mySignatures , proIdentifierColumns))
 					{
 						myStringBuilder.Append(funGenerateEntityDeleteCtor(parTableName));
 					}
@@ -334,6 +333,26 @@ namespace LayerGenerator
 			return myStringBuilder.ToString();
 		}
 		
+		/// <summary>
+		/// Tells whether no constructor with these columns' parameter types is written yet, and
+		/// records them. For example a string key and one more string column give SelectById and
+		/// Insert the same signature.
+		/// </summary>
+		private bool funIsNewConstructorSignature(List<string> parSignatures , Column[] parColumns)
+		{
+			string mySignature = "";
+			foreach (Column myColumn in parColumns)
+			{
+				mySignature += funSqlTypeToCSharpType(myColumn) + ",";
+			}
+			if (parSignatures.Contains(mySignature))
+			{
+				return false;
+			}
+			parSignatures.Add(mySignature);
+			return true;
+		}
+
 		/// <summary>
 		/// This returns an empty string for every input, so no comment text is placed before any
 		/// generated constructor.
