@@ -97,9 +97,9 @@ namespace MethodGenerator
                 stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(",");
             }
-            // Drops the trailing comma left by the loop. With no dependency rows this removes the
-            // "(" instead, so the signature comes out malformed.
-            stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
+            // Drops the trailing comma left by the loop; with no dependency rows there is none.
+            if (storedProcedureDependencies.Length > 0)
+                stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
             stringBuilder.Append(")");
 
             stringBuilder.Append("\r\n{");
@@ -127,12 +127,12 @@ namespace MethodGenerator
             stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
             stringBuilder.Append("Dal = new DAL.DAL();");
 
-            // With "select" in the text every dependency gets its own "return" line, so with more
-            // than one table only the first call is reachable in the generated code.
+            // With "select" in the text the last call returns its DataSet, so every call is
+            // reachable in the generated code.
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
                 stringBuilder.Append("\r\n\t");
-                if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") > -1)
+                if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") > -1 && i == storedProcedureDependencies.Length / 4 - 1)
                 {
                     stringBuilder.Append("return ");
                 }

@@ -127,8 +127,8 @@ namespace MethodGenerator
                         // A parameter maps to a column when its name, with the parameter prefix
                         // removed, equals the column name case-insensitively; parameters with no
                         // matching column get no Add line. If two tables share the column name,
-                        // the parameter is added once per table.
-                        if (((_Column)Column).Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(CodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant())
+                        // the parameter is added once, from the first table.
+                        if (((_Column)Column).Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(CodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant() && stringBuilder.ToString().IndexOf("(\"" + storedProcedureParameters[j, 0] + "\",") == -1)
                         {
                             stringBuilder.Append("\r\n\t");
                             stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
@@ -199,12 +199,10 @@ namespace MethodGenerator
                                         stringBuilder.Append(".Parse(");
                                     }
 
-                                    // The collection variable name is fixed here rather than built
-                                    // from the instance prefix used for the declaration, so the
-                                    // two agree only when that prefix yields the same name.
-                                    // GetOutputParameter() takes no name, so every output
-                                    // parameter reads the same value.
-                                    stringBuilder.Append("insParamCollection.GetOutputParameter().Value.ToString()");
+                                    // The collection is named from the instance prefix, as in its
+                                    // declaration, and each output is read by its parameter name.
+                                    stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
+                                    stringBuilder.Append("ParamCollection.GetOutputParameter(\"" + storedProcedureParameters[j, 0] + "\").Value.ToString()");
 
                                     if (NetronCodeFactoryMain.funSqlTypeToCSharpType(storedProcedureParameters[j, 1]) != "string")
                                     {

@@ -178,10 +178,9 @@ namespace MethodGenerator
                             // 5 of that row are joined with the column name to form the control
                             // reference, and the same query runs twice.
                             strBuilderInsertFunction.Append(ds.Tables[0].Select("dataType='" + funSqlTypeToControlType(storedProcedureParameters[j, 1]) + "' And platform='Windows' And isDefault='1'")[0][4].ToString());
-                            // The raw column name is used here, not funChangeSpaceByLowLine, so a
-                            // column whose name has a space yields a control reference that is not
-                            // a valid identifier.
-                            strBuilderInsertFunction.Append(curColumn.Name);
+                            // Spaces in the column name become underscores, as in the property
+                            // name, so the control reference is a valid identifier.
+                            strBuilderInsertFunction.Append(funChangeSpaceByLowLine(curColumn.Name));
                             strBuilderInsertFunction.Append(".");
                             strBuilderInsertFunction.Append(ds.Tables[0].Select("dataType='" + funSqlTypeToControlType(storedProcedureParameters[j, 1]) + "' And platform='Windows' And isDefault='1'")[0][5].ToString());
                             if (NetronCodeFactoryMain.funSqlTypeToCSharpType(storedProcedureParameters[j, 1]) != "string")

@@ -114,9 +114,9 @@ namespace MethodGenerator
                    strBuilderInsertFunction.Append(",");
 
                }
-               // This removes the last character whatever it is. With no dependency rows no comma
-               // was written, so the "(" is removed instead.
-               strBuilderInsertFunction.Remove(strBuilderInsertFunction.ToString().Length - 1, 1);
+               // This removes the last comma; with no dependency rows none was written.
+               if (storedProcedureDependencies.Length > 0)
+                   strBuilderInsertFunction.Remove(strBuilderInsertFunction.ToString().Length - 1, 1);
 
                strBuilderInsertFunction.Append(")");
                strBuilderInsertFunction.Append("\r\n{");
@@ -140,13 +140,12 @@ namespace MethodGenerator
 
 
                // Every business call gets all entities as arguments, in row order. For a select
-               // procedure with more than one table, each call is prefixed with return, so only
-               // the first call is reachable.
+               // procedure the last call is prefixed with return, so every call is reachable.
                for (int i = 0; i < (storedProcedureDependencies.Length / 4); i++)
                {
 
                    strBuilderInsertFunction.Append("\r\n\t");
-                   if (((StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") > -1)
+                   if (((StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") > -1 && i == storedProcedureDependencies.Length / 4 - 1)
                        strBuilderInsertFunction.Append("return ");
 
                    strBuilderInsertFunction.Append(memConfClassInstanceIdentifier);

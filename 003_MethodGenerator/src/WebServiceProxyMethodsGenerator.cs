@@ -91,9 +91,9 @@ namespace MethodGenerator
                 stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(",");
             }
-            // Strips the last comma of the parameter list; with zero dependency rows it removes
-            // the "(" instead.
-            stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
+            // Strips the last comma of the parameter list; with zero dependency rows there is none.
+            if (storedProcedureDependencies.Length > 0)
+                stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
             stringBuilder.Append(")");
 
             stringBuilder.Append("\r\n{");
@@ -141,9 +141,10 @@ namespace MethodGenerator
                 stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                 stringBuilder.Append(",");
             }
-            // Removes the trailing comma from the argument list; with no dependency rows this
-            // removes the "(" and the call is malformed.
-            stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
+            // Removes the trailing comma from the argument list; with no dependency rows there is
+            // none.
+            if (storedProcedureDependencies.Length > 0)
+                stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
             stringBuilder.Append(");");
 
             stringBuilder.Append("\r\n}");
