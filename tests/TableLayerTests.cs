@@ -119,7 +119,7 @@ public class TableLayerTests
     }
 
     [Fact]
-    public void BusinessSelectTakesTheFunctionIdentifierFirst()
+    public void BusinessSelectAndItsCallersTakeTheFunctionIdentifierFirst()
     {
         Sample.Connect();
         CodeFactoryMain.memConfClassFunctionIdentifier = "fun";
@@ -127,6 +127,9 @@ public class TableLayerTests
         {
             string text = new LayerGenerator.BusinessLayerGenerator().funGenerateBusinessLayer(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
             Assert.Contains("public DataTable funSelectGonderi()", text);
+            string page = new LayerGenerator.ASPNetGuiLayerGenerator().funGenerateFormDataGridCsFile(Sample.Database, "Gonderi", "Kurye", Sample.AllTypes);
+            Assert.Contains("= this.Business.funSelectGonderi();", page);
+            Assert.Contains("this.Business.funDeleteGonderiByGonderiId(this.Entity);", page);
         }
         finally
         {

@@ -158,7 +158,7 @@ namespace LayerGenerator
                             vBuild.Append("\r\n\t\t");
                             vBuild.Append("{");
                             vBuild.Append("\r\n\t\t\t");
-                            vBuild.Append("DataTable " + memConfClassInstanceIdentifier + "DataTable" + funChangeSpaceByLowLine(vTableName) + " = " + "this." + memGuiGenericBusName + "." + memConfSelectFunctionName + funChangeSpaceByLowLine(vTableName) + "();");
+                            vBuild.Append("DataTable " + memConfClassInstanceIdentifier + "DataTable" + funChangeSpaceByLowLine(vTableName) + " = " + "this." + memGuiGenericBusName + "." + memConfClassFunctionIdentifier + memConfSelectFunctionName + funChangeSpaceByLowLine(vTableName) + "();");
                             // If the business object reports errors after the select, the
                             // generated code shows them and returns before the grid's DataSource
                             // is set.
@@ -181,7 +181,7 @@ namespace LayerGenerator
                                 vBuild.Append("this." + memGuiGenericEntName + "." + vColumn.Name + " = " + (funSqlTypeToCSharpType(vColumn) != "string" ? "Convert.To" + funSqlTypeToCSharpTypeForOutputParameter(vColumn.Datatype).Replace("?", "") + "(" : "") + "e.DataItem" + (funSqlTypeToCSharpType(vColumn) != "string" ? ")" : ".ToString()") + ";");
                             }
                             vBuild.Append("\r\n\t\t\t");
-                            vBuild.Append("this." + memGuiGenericBusName + "." + memConfDeleteFunctionName + funChangeSpaceByLowLine(vTableName) + memIdentifierHeader + "(" + "this." + memGuiGenericEntName + ");");
+                            vBuild.Append("this." + memGuiGenericBusName + "." + memConfClassFunctionIdentifier + memConfDeleteFunctionName + funChangeSpaceByLowLine(vTableName) + memIdentifierHeader + "(" + "this." + memGuiGenericEntName + ");");
                             vBuild.Append(funGenerateValidation("this." + memGuiGenericBusName));
                             // The grid is rebound only when the delete reported no errors, because
                             // the validation block above returns first.
@@ -485,7 +485,7 @@ namespace LayerGenerator
                                 vBuild.Append("this." + memGuiGenericEntName + "." + vColumn.Name + " = " + (funSqlTypeToCSharpType(vColumn) != "string" ? "Convert.To" + funSqlTypeToCSharpTypeForOutputParameter(vColumn.Datatype).Replace("?", "") + "(" : "") + "ViewState[\"Id\"]" + (funSqlTypeToCSharpType(vColumn) != "string" ? ")" : ".ToString()") + ";");
                             }
                             vBuild.Append("\r\n\t\t\t");
-                            vBuild.Append("this." + memGuiGenericBusName + "." + memConfSelectFunctionName + funChangeSpaceByLowLine(vRow.ItemArray[0].ToString()) + memIdentifierHeader + "(" + "this." + memGuiGenericEntName + ");");
+                            vBuild.Append("this." + memGuiGenericBusName + "." + memConfClassFunctionIdentifier + memConfSelectFunctionName + funChangeSpaceByLowLine(vRow.ItemArray[0].ToString()) + memIdentifierHeader + "(" + "this." + memGuiGenericEntName + ");");
                             vBuild.Append(funGenerateValidation("this." + memGuiGenericBusName));
                             foreach (Column vNonIdentityColumn in memNonIdentityColumns)
                             {
@@ -584,7 +584,7 @@ namespace LayerGenerator
                             vBuild.Append("\r\n\t\t");
                             vBuild.Append("{");
                             vBuild.Append("\r\n\t\t\t");
-                            vBuild.Append("this." + memGuiGenericBusName + "." + memConfInsertFunctionName + funChangeSpaceByLowLine(vRow.ItemArray[0].ToString()) + "(" + "this." + memGuiGenericEntName + ");");
+                            vBuild.Append("this." + memGuiGenericBusName + "." + memConfClassFunctionIdentifier + memConfInsertFunctionName + funChangeSpaceByLowLine(vRow.ItemArray[0].ToString()) + "(" + "this." + memGuiGenericEntName + ");");
                             vBuild.Append(funGenerateValidation("this." + memGuiGenericBusName));
                             vBuild.Append("\r\n\t\t\t");
                             vBuild.Append("base.SaveNewData();");
@@ -600,7 +600,7 @@ namespace LayerGenerator
                             // handler.
                             vBuild.Append("this.Entity." + memIdentifierColumns[0].Name + " = " + (funSqlTypeToCSharpType(memIdentifierColumns[0]) != "string" ? "Convert.To" + funSqlTypeToCSharpTypeForOutputParameter(memIdentifierColumns[0].Datatype) + "(" : "") + "ViewState[\"Id\"]" + (funSqlTypeToCSharpType(memIdentifierColumns[0]) != "string" ? ")" : ".ToString()") + ";");
                             vBuild.Append("\r\n\t\t");
-                            vBuild.Append("this." + memGuiGenericBusName + "." + memConfUpdateFunctionName + funChangeSpaceByLowLine(vRow.ItemArray[0].ToString()) + memIdentifierHeader + "(" + "this." + memGuiGenericEntName + ");");
+                            vBuild.Append("this." + memGuiGenericBusName + "." + memConfClassFunctionIdentifier + memConfUpdateFunctionName + funChangeSpaceByLowLine(vRow.ItemArray[0].ToString()) + memIdentifierHeader + "(" + "this." + memGuiGenericEntName + ");");
                             vBuild.Append(funGenerateValidation("this." + memGuiGenericBusName));
                             vBuild.Append("\r\n\t\t\t");
                             vBuild.Append("base.SaveExistingData();");
