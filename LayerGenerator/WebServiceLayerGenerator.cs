@@ -5,9 +5,7 @@ using System.Web.Services.Protocols;
 using System.Data;
 using System.Xml.Serialization;
 using System.Text;
-using System.Data;
 using System.Web.UI.WebControls;
-using sql_dmo = SQLDMO;
 
 namespace LayerGenerator
 {
