@@ -958,7 +958,7 @@ namespace LayerGenerator
                     // This compares references, not content, so it only works if the PrimaryKey
                     // object is the same instance as the one in Keys. Only keys other than the
                     // primary key can turn a column into a combo.
-                    if ((object)proTable.PrimaryKey != (object)vRelKeys[Result])
+                    if (proTable.PrimaryKey != vRelKeys[Result])
                     {
                         Database vDatabase = funGetDatabaseByName(parDatabaseName, "");
                         Table vRelTable = funGetTableByName(vDatabase, vRelKeys[Result].ReferencedTable, "");

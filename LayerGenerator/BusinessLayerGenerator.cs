@@ -494,15 +494,15 @@ namespace LayerGenerator
                 // that row's key into the entity before the restore call. Only the first
                 // identifier column is used, which assumes a single-column key that is the first
                 // column of the row returned by the non-identifier lookup.
-                GeneratedCode.Append(memConfFunctionParameterIdentifier + funMakeFirstCharacterUpper(memConfEntityLayerIdentifier) + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) + "." + ((SQLDMO._Column)memIdentifierColumns[0]).Name + "=");
+                GeneratedCode.Append(memConfFunctionParameterIdentifier + funMakeFirstCharacterUpper(memConfEntityLayerIdentifier) + funMakeFirstCharacterUpper(funChangeSpaceByLowLine(parTableName)) + "." + memIdentifierColumns[0].Name + "=");
 
                 // When the key maps to a non-string C# type, the cell is wrapped in a Convert.ToX
                 // call whose name comes from the output-parameter type mapping with any "?"
                 // removed. For example, an int? key is emitted as "Convert.ToInt32(", assuming
                 // that mapping returns "Int32".
-                if (funSqlTypeToCSharpType(((SQLDMO._Column)memIdentifierColumns[0])) != "string")
+                if (funSqlTypeToCSharpType(memIdentifierColumns[0]) != "string")
                 {
-                    GeneratedCode.Append("Convert."+"To"+ funSqlTypeToCSharpTypeForOutputParameter(((SQLDMO._Column)memIdentifierColumns[0]).Datatype).Replace("?",""));                       
+                    GeneratedCode.Append("Convert."+"To"+ funSqlTypeToCSharpTypeForOutputParameter(memIdentifierColumns[0].Datatype).Replace("?",""));                       
                     GeneratedCode.Append("(");
                 }
 
@@ -511,7 +511,7 @@ namespace LayerGenerator
                 // The same type test closes the Convert call here. String keys get ".ToString()"
                 // instead, because a DataRow cell is typed as object and cannot be assigned to a
                 // string property directly.
-                if (funSqlTypeToCSharpType(((SQLDMO._Column)memIdentifierColumns[0])) != "string")
+                if (funSqlTypeToCSharpType(memIdentifierColumns[0]) != "string")
                 {
                     GeneratedCode.Append(")");
                 }
@@ -847,20 +847,20 @@ namespace LayerGenerator
 
                 GeneratedCode.Append("\r\n\t\t\t\t\t\t\t");
 
-                GeneratedCode.Append(memConfClassInstanceIdentifier + funMakeFirstCharacterUpper(memConfEntityLayerIdentifier) + funChangeSpaceByLowLine(parTableName) + "." + ((SQLDMO._Column)memIdentifierColumns[0]).Name + "=");
+                GeneratedCode.Append(memConfClassInstanceIdentifier + funMakeFirstCharacterUpper(memConfEntityLayerIdentifier) + funChangeSpaceByLowLine(parTableName) + "." + memIdentifierColumns[0].Name + "=");
 
-                if (funSqlTypeToCSharpType(((SQLDMO._Column)memIdentifierColumns[0])) != "string")
+                if (funSqlTypeToCSharpType(memIdentifierColumns[0]) != "string")
                 {
                     // Unlike the standalone insert, this path parses the key from the cell's
                     // string form with the type's Parse method. For example, an int? key becomes
                     // "int.Parse(...ToString())".
-                    GeneratedCode.Append((funSqlTypeToCSharpType(((SQLDMO._Column)memIdentifierColumns[0])).Replace("?","")));
+                    GeneratedCode.Append((funSqlTypeToCSharpType(memIdentifierColumns[0]).Replace("?","")));
                     GeneratedCode.Append(".Parse(");
                 }
 
                 GeneratedCode.Append(memConfClassInstanceIdentifier  + "DataTable" + funChangeSpaceByLowLine(parTableName) + ".Rows[0][0].ToString()");
 
-                if (funSqlTypeToCSharpType(((SQLDMO._Column)memIdentifierColumns[0])) != "string")
+                if (funSqlTypeToCSharpType(memIdentifierColumns[0]) != "string")
                 {
                     GeneratedCode.Append(")");
                 }

@@ -209,17 +209,17 @@ namespace Main
 
         public static Table funGetTableByName(Database parDatabase, string parTableName, string parTableOwner)
         {
-            return (Table)parDatabase.Tables.Item(parTableName, parTableOwner);
+            return parDatabase.Tables.Item(parTableName, parTableOwner);
         }
 
         public static StoredProcedure funGetStoredProcedureByName(Database parDatabase, string parStoredProcedureName, string parStoredProcedureOwner)
         {
-            return (StoredProcedure)parDatabase.StoredProcedures.Item(parStoredProcedureName, parStoredProcedureOwner);
+            return parDatabase.StoredProcedures.Item(parStoredProcedureName, parStoredProcedureOwner);
         }
 
         public static Database funGetDatabaseByName(string parDatabaseName, string parDatabaseOwner)
         {
-            return (Database)insSQLServer.Databases.Item(parDatabaseName, parDatabaseOwner);
+            return insSQLServer.Databases.Item(parDatabaseName, parDatabaseOwner);
         }
         
         public static bool isConnected = false;
@@ -324,12 +324,12 @@ namespace Main
                 {
                     // SQL-DMO collections are 1-based, so Item(1) is the first column. When there
                     // is no key and no identity, the first column is treated as the identifier.
-                    identifierColumns[0] = (Column)_Table.Columns.Item(1);
+                    identifierColumns[0] = _Table.Columns.Item(1);
                     // The loop reads Item(c + 1) into index c - 1, so the non-identifier columns
                     // are columns 2..Count.
                     for (int c = 1; c < _Table.Columns.Count; c++)
                     {
-                        nonIdentifierColumns[c - 1] = (Column)_Table.Columns.Item(c + 1);
+                        nonIdentifierColumns[c - 1] = _Table.Columns.Item(c + 1);
                     }
                 }
                 else
@@ -399,7 +399,7 @@ namespace Main
             for (int i2 = 0; 
             i2 < identifierColumns.Length; i2++)
             {
-                memIdentifierHeader += funMakeFirstCharacterUpper(funChangeSpaceByLowLine(((Column)identifierColumns[i2]).Name));
+                memIdentifierHeader += funMakeFirstCharacterUpper(funChangeSpaceByLowLine(identifierColumns[i2].Name));
                 // "And" goes between names but never after the last one.
                 if (i2 != identifierColumns.Length - 1) memIdentifierHeader += "And";
             }
@@ -408,9 +408,9 @@ namespace Main
             {
                 // The isDeleted column is left out of the non-identifier header by name alone,
                 // whatever its data type.
-                if (((Column)nonIdentifierColumns[i2]).Name != memIsDeletedFieldName)
+                if (nonIdentifierColumns[i2].Name != memIsDeletedFieldName)
                 {
-                    memNonIdentifierHeader += funMakeFirstCharacterUpper(funChangeSpaceByLowLine(((Column)nonIdentifierColumns[i2]).Name));
+                    memNonIdentifierHeader += funMakeFirstCharacterUpper(funChangeSpaceByLowLine(nonIdentifierColumns[i2].Name));
                     if (i2 != nonIdentifierColumns.Length - 1) memNonIdentifierHeader += "And";
                 }
             }

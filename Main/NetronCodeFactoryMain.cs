@@ -252,18 +252,18 @@ namespace Main
 		public static SQLDMO.Table funGetTableByName(SQLDMO.Database parDatabase, string parTableName, string parTableOwner)
 		{
 			// Looks up a table by name and owner in the given database's Tables collection.
-			return (SQLDMO.Table)parDatabase.Tables.Item(parTableName, parTableOwner);
+			return parDatabase.Tables.Item(parTableName, parTableOwner);
 		}
 
 		public static SQLDMO.StoredProcedure funGetStoredProcedureByName(SQLDMO.Database parDatabase, string parStoredProcedureName, string parStoredProcedureOwner)
 		{
-			return (SQLDMO.StoredProcedure)parDatabase.StoredProcedures.Item(parStoredProcedureName, parStoredProcedureOwner);
+			return parDatabase.StoredProcedures.Item(parStoredProcedureName, parStoredProcedureOwner);
 		}
 
 		public static SQLDMO.Database funGetDatabaseByName(string parDatabaseName, string parDatabaseOwner)
 		{
 			// Reads from the shared server object, so funConnect must have run first.
-			return (SQLDMO.Database)insSQLServer.Databases.Item(parDatabaseName, parDatabaseOwner);
+			return insSQLServer.Databases.Item(parDatabaseName, parDatabaseOwner);
 		}
 
 		public static void funConnect()
@@ -381,9 +381,9 @@ namespace Main
 				{
 					// SQL-DMO collections are 1-based, so Item(1) is the first column, and the
 					// loop reads Item(i + 1) into slot i - 1 to take columns 2..Count.
-					tmpIdentifierColumns[0] = (SQLDMO.Column)tmpTable.Columns.Item(1);
+					tmpIdentifierColumns[0] = tmpTable.Columns.Item(1);
 					for (int i = 1; i < tmpTable.Columns.Count; i++)
-						tmpNonIdentifierColumns[i - 1] = (SQLDMO.Column)tmpTable.Columns.Item(i + 1);
+						tmpNonIdentifierColumns[i - 1] = tmpTable.Columns.Item(i + 1);
 				}
 				else
 				{
@@ -469,7 +469,7 @@ namespace Main
 							tmpTreeNode.Text = storedProcedure.Name;
 							// The owner goes in the node Tag because lookups by name also need the
 							// owner.
-							tmpTreeNode.Tag = (object)storedProcedure.Owner;
+							tmpTreeNode.Tag = storedProcedure.Owner;
 							tmpTreeNodeDatabase.Nodes.Add(tmpTreeNode);
 						}
 					}
@@ -493,7 +493,7 @@ namespace Main
 						{
 							TreeNode tmpTreeNode = new TreeNode();
 							tmpTreeNode.Text = table.Name;
-							tmpTreeNode.Tag = (object)table.Owner;
+							tmpTreeNode.Tag = table.Owner;
 							tmpTreeNodeDatabase.Nodes.Add(tmpTreeNode);
 						}
 					}

@@ -60,7 +60,7 @@ namespace MethodGenerator
                 stringBuilder.Append(" Entity");
                 stringBuilder.Append("</param>");
             }
-            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") != -1)
+            if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") != -1)
             {
                 stringBuilder.Append("\r\n");
                 stringBuilder.Append("/// <returns>Returns DataSet Of ");
@@ -73,7 +73,7 @@ namespace MethodGenerator
             }
             stringBuilder.Append("\r\n");
             stringBuilder.Append("public ");
-            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") == -1)
+            if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") == -1)
             {
                 stringBuilder.Append("void");
             }
@@ -132,7 +132,7 @@ namespace MethodGenerator
             for (int i = 0; i < storedProcedureDependencies.Length / 4; i++)
             {
                 stringBuilder.Append("\r\n\t");
-                if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") > -1 && i == storedProcedureDependencies.Length / 4 - 1)
+                if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") > -1 && i == storedProcedureDependencies.Length / 4 - 1)
                 {
                     stringBuilder.Append("return ");
                 }

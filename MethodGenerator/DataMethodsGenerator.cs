@@ -68,7 +68,7 @@ namespace MethodGenerator
             stringBuilder.Append("DAL");
             stringBuilder.Append("\">Instance Of Data Access Layer</param>");
 
-            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") != -1)
+            if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") != -1)
             {
                 stringBuilder.Append("\r\n");
                 stringBuilder.Append("/// <returns>Returns DataSet Of ");
@@ -81,7 +81,7 @@ namespace MethodGenerator
             }
             stringBuilder.Append("\r\n");
             stringBuilder.Append("public ");
-            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") == -1)
+            if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") == -1)
             {
                 stringBuilder.Append("void");
             }
@@ -128,7 +128,7 @@ namespace MethodGenerator
                         // removed, equals the column name case-insensitively; parameters with no
                         // matching column get no Add line. If two tables share the column name,
                         // the parameter is added once, from the first table.
-                        if (((_Column)Column).Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(CodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant() && stringBuilder.ToString().IndexOf("(\"" + storedProcedureParameters[j, 0] + "\",") == -1)
+                        if (Column.Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(CodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant() && stringBuilder.ToString().IndexOf("(\"" + storedProcedureParameters[j, 0] + "\",") == -1)
                         {
                             stringBuilder.Append("\r\n\t");
                             stringBuilder.Append(CodeFactoryMain.memConfClassInstanceIdentifier);
@@ -146,7 +146,7 @@ namespace MethodGenerator
                             stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                             stringBuilder.Append(".");
                             stringBuilder.Append(CodeFactoryMain.memConfClassPropertyIdentifier);
-                            stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(((_Column)Column).Name));
+                            stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(Column.Name));
                             // Every value is passed as a string through ToString(), whatever the
                             // column type.
                             stringBuilder.Append(".ToString());");
@@ -156,7 +156,7 @@ namespace MethodGenerator
             }
             // Only the non-query branch reads output values back, since the DataSet branch returns
             // straight away.
-            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") == -1)
+            if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") == -1)
             {
                 stringBuilder.Append("\r\n\t");
                 stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
@@ -181,14 +181,14 @@ namespace MethodGenerator
                         {
                             foreach (SQLDMO.Column Column in proAllColumns)
                             {
-                                if (((_Column)Column).Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(CodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant())
+                                if (Column.Name.ToLowerInvariant() == storedProcedureParameters[j, 0].Replace(CodeFactoryMain.memConfSpParameterIdentifier, "").ToLowerInvariant())
                                 {
                                     stringBuilder.Append(CodeFactoryMain.memConfFunctionParameterIdentifier);
                                     stringBuilder.Append(CodeFactoryMain.funMakeFirstCharacterUpper(CodeFactoryMain.memConfEntityLayerIdentifier));
                                     stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]));
                                     stringBuilder.Append(".");
                                     stringBuilder.Append(CodeFactoryMain.memConfClassPropertyIdentifier);
-                                    stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(((_Column)Column).Name));
+                                    stringBuilder.Append(CodeFactoryMain.funChangeSpaceByLowLine(Column.Name));
                                     stringBuilder.Append(" = ");
                                     // Non-string types are wrapped in Type.Parse(...) around the
                                     // string value, for example int.Parse(...) when the SQL type

@@ -68,7 +68,7 @@ namespace MethodGenerator
                // The return type is chosen by a plain substring search for "select" anywhere in
                // the procedure text, so a comment or a name that holds the word also gives a
                // DataSet method. The same test is repeated below and must stay in step.
-               if (((StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") != -1)
+               if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") != -1)
                {
                    strBuilderInsertFunction.Append("\r\n");
 
@@ -87,7 +87,7 @@ namespace MethodGenerator
 
                strBuilderInsertFunction.Append("\r\n");
                strBuilderInsertFunction.Append("public ");
-               if (((StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") == -1)
+               if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") == -1)
                {
                    strBuilderInsertFunction.Append("void");
                }
@@ -145,7 +145,7 @@ namespace MethodGenerator
                {
 
                    strBuilderInsertFunction.Append("\r\n\t");
-                   if (((StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") > -1 && i == storedProcedureDependencies.Length / 4 - 1)
+                   if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") > -1 && i == storedProcedureDependencies.Length / 4 - 1)
                        strBuilderInsertFunction.Append("return ");
 
                    strBuilderInsertFunction.Append(memConfClassInstanceIdentifier);

@@ -55,7 +55,7 @@ namespace MethodGenerator
                 stringBuilder.Append(" Entity");
                 stringBuilder.Append("</param>");
             }
-            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") != -1)
+            if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") != -1)
             {
                 stringBuilder.Append("\r\n");
                 stringBuilder.Append("/// <returns>Returns DataSet Of ");
@@ -68,7 +68,7 @@ namespace MethodGenerator
             }
             stringBuilder.Append("\r\n");
             stringBuilder.Append("public ");
-            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") == -1)
+            if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") == -1)
             {
                 stringBuilder.Append("void");
             }
@@ -120,7 +120,7 @@ namespace MethodGenerator
             stringBuilder.Append(CodeFactoryMain.memConfProjectName);
             stringBuilder.Append("();");
             stringBuilder.Append("\r\n\t");
-            if (((_StoredProcedure)memStoredProcedure).Text.ToLowerInvariant().IndexOf("select") > -1)
+            if (memStoredProcedure.Text.ToLowerInvariant().IndexOf("select") > -1)
             {
                 stringBuilder.Append("return ");
             }

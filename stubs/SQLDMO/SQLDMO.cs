@@ -402,12 +402,7 @@ namespace SQLDMO
         }
     }
 
-    public interface _StoredProcedure
-    {
-        string Text { get; }
-    }
-
-    public class StoredProcedure : _StoredProcedure
+    public class StoredProcedure
     {
         private readonly SQLServer memServer;
         private readonly string memOwner, memName, memBody;
