@@ -254,10 +254,8 @@ namespace Main
 
         public static void funGetColumns(string parDatabaseName, string parDatabaseOwner, string parTableName, string parTableOwner)
         {
-            // The new Table is replaced at once by the looked-up one. The selected table is also
-            // stored in memTable for the generators.
-            Table _Table = new Table();
-            _Table = funGetTableByName(funGetDatabaseByName(parDatabaseName, parDatabaseOwner), parTableName, parTableOwner);
+            // The selected table is also stored in memTable for the generators.
+            Table _Table = funGetTableByName(funGetDatabaseByName(parDatabaseName, parDatabaseOwner), parTableName, parTableOwner);
             memTable = _Table;
             // Counts start as "everything is non-key / non-identity" and are decremented per
             // matching column, so after the loop primary + non-primary always equals the column
@@ -435,8 +433,7 @@ namespace Main
 
         public static void funGetParameters(string parDatabaseName, string parDatabaseOwner, string parStoredProcedureName, string parStoredProcedureOwner)
         {
-            StoredProcedure _StoredProcedure = new StoredProcedure();
-            _StoredProcedure = funGetStoredProcedureByName(funGetDatabaseByName(parDatabaseName, parDatabaseOwner), parStoredProcedureName, parStoredProcedureOwner);
+            StoredProcedure _StoredProcedure = funGetStoredProcedureByName(funGetDatabaseByName(parDatabaseName, parDatabaseOwner), parStoredProcedureName, parStoredProcedureOwner);
             memStoredProcedure = _StoredProcedure;
 
             // EnumParameters returns a 1-based QueryResults; the string array is 0-based, hence
@@ -453,7 +450,6 @@ namespace Main
             storedProcedureParameters = parameters;
             // Parent dependencies are the objects this procedure depends on. Rows and columns are
             // copied the same way as the parameters, with the same 1-based to 0-based shift.
-            int dependenciesRows = _StoredProcedure.EnumDependencies(SQLDMO_DEPENDENCY_TYPE.SQLDMODep_Parents).Rows;
             string[,] dependencies = new string[_StoredProcedure.EnumDependencies(SQLDMO_DEPENDENCY_TYPE.SQLDMODep_Parents).Rows, _StoredProcedure.EnumDependencies(SQLDMO_DEPENDENCY_TYPE.SQLDMODep_Parents).Columns];
             for (int i = 1; i <= _StoredProcedure.EnumDependencies(SQLDMO_DEPENDENCY_TYPE.SQLDMODep_Parents).Rows; i++)
             {

@@ -290,8 +290,7 @@ namespace Main
 
 		public static void funGetColumns(string parDatabaseName, string parDatabaseOwner, string parTableName, string parTableOwner)
 		{
-			SQLDMO.Table tmpTable = new SQLDMO.Table();
-			tmpTable = NetronCodeFactoryMain.funGetTableByName(NetronCodeFactoryMain.funGetDatabaseByName(parDatabaseName, parDatabaseOwner), parTableName, parTableOwner);
+			SQLDMO.Table tmpTable = NetronCodeFactoryMain.funGetTableByName(NetronCodeFactoryMain.funGetDatabaseByName(parDatabaseName, parDatabaseOwner), parTableName, parTableOwner);
 			NetronCodeFactoryMain.memTable = tmpTable;
 			int colCount = tmpTable.Columns.Count;
 			int primaryKeyColCount = 0;
@@ -422,8 +421,7 @@ namespace Main
 
 		public static void funGetParameters(string parDatabaseName, string parDatabaseOwner, string parStoredProcedureName, string parStoredProcedureOwner)
 		{
-			SQLDMO.StoredProcedure tmpStoredProcedure = new SQLDMO.StoredProcedure();
-			tmpStoredProcedure = funGetStoredProcedureByName(funGetDatabaseByName(parDatabaseName, parDatabaseOwner), parStoredProcedureName, parStoredProcedureOwner);
+			SQLDMO.StoredProcedure tmpStoredProcedure = funGetStoredProcedureByName(funGetDatabaseByName(parDatabaseName, parDatabaseOwner), parStoredProcedureName, parStoredProcedureOwner);
 			NetronCodeFactoryMain.memStoredProcedure = tmpStoredProcedure;
 			// EnumParameters returns a 1-based QueryResults grid; it is copied into a 0-based
 			// array with one row per parameter and one column per result column.
@@ -437,7 +435,6 @@ namespace Main
 			}
 			storedProcedureParameters = tmpArray;
 			// Only parent dependencies are copied, into the same 0-based layout as the parameters.
-			int tmpLengthOfEnumDependencies = tmpStoredProcedure.EnumDependencies(SQLDMO.SQLDMO_DEPENDENCY_TYPE.SQLDMODep_Parents).Rows;
 			string[,] tmpArray2 = new string[tmpStoredProcedure.EnumDependencies(SQLDMO.SQLDMO_DEPENDENCY_TYPE.SQLDMODep_Parents).Rows, tmpStoredProcedure.EnumDependencies(SQLDMO.SQLDMO_DEPENDENCY_TYPE.SQLDMODep_Parents).Columns];
 			for (int i = 1; i <= tmpStoredProcedure.EnumDependencies(SQLDMO.SQLDMO_DEPENDENCY_TYPE.SQLDMODep_Parents).Rows; i++)
 			{

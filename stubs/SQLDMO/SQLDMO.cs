@@ -215,8 +215,6 @@ namespace SQLDMO
         private Keys memKeys;
         private Key memPrimaryKey;
 
-        public Table() { }
-
         internal Table(SQLServer parServer, string parOwner, string parName, bool parSystemObject)
         {
             memServer = parServer;
@@ -409,8 +407,6 @@ namespace SQLDMO
         private readonly bool memSystemObject;
         private List<string[]> memParameterRows;
         private QueryResults memParents;
-
-        public StoredProcedure() { }
 
         internal StoredProcedure(SQLServer parServer, string parOwner, string parName, string parBody, bool parSystemObject)
         {
