@@ -260,7 +260,7 @@ namespace Main
             // Counts start as "everything is non-key / non-identity" and are decremented per
             // matching column, so after the loop primary + non-primary always equals the column
             // count, and identity + non-identity does too.
-            int columnCount = _Table.Columns.Count, primaryKeysCount = 0, nonPrimaryKeysCount = columnCount, nonIdentityColumnCount = columnCount, identityColumnCount = 0, nonIdentityColumnsCount, identifierType = 0, nonIdentifierType;
+            int columnCount = _Table.Columns.Count, primaryKeysCount = 0, nonPrimaryKeysCount = columnCount, nonIdentityColumnCount = columnCount, identityColumnCount = 0, nonIdentifierColumnsIsDeletedCount, identifierColumnCount = 0, nonIdentifierColumnCount;
             memHasIsDeletedField = false;
             foreach (Column column in _Table.Columns)
             {
@@ -283,38 +283,38 @@ namespace Main
                 }
             }
             // Identifier choice: identity columns win, else primary key columns, else exactly one
-            // column. Example: no identity and a 2-column key gives identifierType 2; a heap with
-            // neither gives 1.
+            // column. Example: no identity and a 2-column key gives identifierColumnCount 2; a heap
+            // with neither gives 1.
             if (identityColumnCount == 0)
             {
-                if (primaryKeysCount == 0) identifierType = 1;
-                else identifierType = primaryKeysCount;
+                if (primaryKeysCount == 0) identifierColumnCount = 1;
+                else identifierColumnCount = primaryKeysCount;
             }
-            else identifierType = identityColumnCount;
+            else identifierColumnCount = identityColumnCount;
             
-            // nonIdentifierType is the column count minus the identifier count, so a 5-column
-            // table with one identity column gives 4 non-identifier slots.
-            nonIdentifierType = columnCount - identifierType;
-            nonIdentityColumnsCount = nonIdentifierType;
+            // nonIdentifierColumnCount is the column count minus the identifier count, so a
+            // 5-column table with one identity column gives 4 non-identifier slots.
+            nonIdentifierColumnCount = columnCount - identifierColumnCount;
+            nonIdentifierColumnsIsDeletedCount = nonIdentifierColumnCount;
             // The isDeleted column is excluded from the "is deleted" variant, so that count is one
             // lower when the table has such a bit column.
-            if (memHasIsDeletedField) nonIdentityColumnsCount--;
+            if (memHasIsDeletedField) nonIdentifierColumnsIsDeletedCount--;
 
             Column[] columns = new Column[columnCount],
                 primaryKeyColumns = new Column[primaryKeysCount],
                 nonPrimaryKeyColumns = new Column[nonPrimaryKeysCount],
                 identityColumns = new Column[identityColumnCount],
                 nonIdentityColumns = new Column[nonIdentityColumnCount],
-                identifierColumns = new Column[identifierType],
-                nonIdentifierColumns = new Column[nonIdentifierType],
+                identifierColumns = new Column[identifierColumnCount],
+                nonIdentifierColumns = new Column[nonIdentifierColumnCount],
                 notIsdeletedColumns = new Column[memHasIsDeletedField ? columns.Length - 1 : columns.Length],
                 nonIdentifierColumnsIsDeleted;
             // Without an identity column one slot per identifier column is added, because the fill
             // loop below puts every non-identity column (including key columns) into this array.
-            if (identityColumnCount != 0) nonIdentifierColumnsIsDeleted = new Column[nonIdentityColumnsCount];
-            else nonIdentifierColumnsIsDeleted = new Column[nonIdentityColumnsCount + identifierType];
+            if (identityColumnCount != 0) nonIdentifierColumnsIsDeleted = new Column[nonIdentifierColumnsIsDeletedCount];
+            else nonIdentifierColumnsIsDeleted = new Column[nonIdentifierColumnsIsDeletedCount + identifierColumnCount];
             Column[] isDeletedColumns = new Column[memHasIsDeletedField ? 1 : 0];
-            int columnsCounter = 0, primaryKeyColumnsCounter = 0, nonPrimaryKeyColumnsCounter = 0, identityColumnsCounter = 0, nonIdentityColumnsCounter = 0, nonIdentifierColumnsCounter = 0, nonidentifiercolumnsisdeletedcounter = 0;
+            int columnsCounter = 0, primaryKeyColumnsCounter = 0, nonPrimaryKeyColumnsCounter = 0, identityColumnsCounter = 0, nonIdentityColumnsCounter = 0, nonIdentifierColumnsIsDeletedCounter = 0, notIsdeletedColumnsCounter = 0;
 
             if (identityColumnCount == 0)
             {
@@ -352,8 +352,8 @@ namespace Main
             {
                 if (!(column.Name == memIsDeletedFieldName && column.Datatype == "bit"))
                 {
-                    notIsdeletedColumns[nonidentifiercolumnsisdeletedcounter] = column;
-                    nonidentifiercolumnsisdeletedcounter++;
+                    notIsdeletedColumns[notIsdeletedColumnsCounter] = column;
+                    notIsdeletedColumnsCounter++;
                 }
                 columns[columnsCounter] = column;
                 columnsCounter++;
@@ -382,10 +382,8 @@ namespace Main
                     // to isDeletedColumns only when it is not an identity column.
                     if (!(column.Name == memIsDeletedFieldName && column.Datatype == "bit"))
                     {
-                        // This is indexed by nonIdentifierColumnsCounter, while
-                        // nonidentifiercolumnsisdeletedcounter indexes notIsdeletedColumns above.
-                        nonIdentifierColumnsIsDeleted[nonIdentifierColumnsCounter] = column;
-                        nonIdentifierColumnsCounter++;
+                        nonIdentifierColumnsIsDeleted[nonIdentifierColumnsIsDeletedCounter] = column;
+                        nonIdentifierColumnsIsDeletedCounter++;
                     }
                     else isDeletedColumns[0] = column;
                 }
