@@ -874,14 +874,14 @@ namespace LayerGenerator
             // index in vRelCols.
             Key[] vRelKeys = new Key[proTable.Keys.Count];
             String[] vRelCols = new String[proTable.Keys.Count];
-            Int32 temp = 0;
+            Int32 vKeyIndex = 0;
             foreach (Key vKey in proTable.Keys)
             {
-                vRelKeys[temp] = vKey;
+                vRelKeys[vKeyIndex] = vKey;
                 // SQL-DMO collections are 1-based, so Item(1) is the first key column. For a key
                 // over several columns, only that first column is recorded.
-                vRelCols[temp] = vKey.KeyColumns.Item(1);
-                temp++;
+                vRelCols[vKeyIndex] = vKey.KeyColumns.Item(1);
+                vKeyIndex++;
             }
             String vControlName = "";
             String vControlType = "";
@@ -949,19 +949,18 @@ namespace LayerGenerator
                 // this with the referenced table's name.
                 if (vColumn.Identity == true) { vSpecialValue = "1"; }
                 vControlName = vColumn.Name;
-                int Result = 0;
                 // Array.IndexOf returns the first key whose first column has this name, or -1 when
                 // the column starts no key.
-                Result = Array.IndexOf<string>(vRelCols, vColumn.Name);
-                if (Result > -1)
+                int vRelIndex = Array.IndexOf<string>(vRelCols, vColumn.Name);
+                if (vRelIndex > -1)
                 {
                     // This compares references, not content, so it only works if the PrimaryKey
                     // object is the same instance as the one in Keys. Only keys other than the
                     // primary key can turn a column into a combo.
-                    if (proTable.PrimaryKey != vRelKeys[Result])
+                    if (proTable.PrimaryKey != vRelKeys[vRelIndex])
                     {
                         Database vDatabase = funGetDatabaseByName(parDatabaseName, "");
-                        Table vRelTable = funGetTableByName(vDatabase, vRelKeys[Result].ReferencedTable, "");
+                        Table vRelTable = funGetTableByName(vDatabase, vRelKeys[vRelIndex].ReferencedTable, "");
                         // The column becomes a combo only when the referenced table has exactly
                         // one key. Special then holds that table's name, which the edit generator
                         // uses to build the business class and select call for the combo's data.
