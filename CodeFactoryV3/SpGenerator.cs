@@ -36,7 +36,7 @@ namespace CodeFactoryV3
 
             //Generate Types Of Stored Procedures
             StringBuilder lcStringBuilder=new StringBuilder();
-            bool llInsertSpGenerated=false;
+            bool llInsertOrUpdateSpGenerated=false;
 
             // Each selected type gets its own USE/GO block, so the output runs as one script; the
             // same type listed twice is emitted twice, and an empty array yields no block from
@@ -62,14 +62,14 @@ namespace CodeFactoryV3
                         lcStringBuilder.Append(funGenerateInsertSpExists(parTableName));
                     else
                         lcStringBuilder.Append(funGenerateInsertSp(parTableName));
-                    llInsertSpGenerated=true;
+                    llInsertOrUpdateSpGenerated=true;
                 }
                 else if(l_enmTypesCanBeGenerated==enmTypesCanBeGenerated.Update)
                 {
                     lcStringBuilder.Append(funGenerateUpdateSp(parTableName));
                     // The flag is set after Update too, so the Exists procedure is emitted once
                     // whenever Insert or Update was requested, however many times they appear.
-                    llInsertSpGenerated=true;
+                    llInsertOrUpdateSpGenerated=true;
                 }
                 else if(l_enmTypesCanBeGenerated==enmTypesCanBeGenerated.Delete)
                     lcStringBuilder.Append(funGenerateDeleteSp(parTableName));
@@ -98,7 +98,7 @@ namespace CodeFactoryV3
             }
 
             //Generate This Sp If The CodeFactory Generates Insert Or Update Sp
-            if(llInsertSpGenerated==true)
+            if(llInsertOrUpdateSpGenerated==true)
             {
                 //Exists
                 lcStringBuilder.Append("USE ");
