@@ -33,7 +33,7 @@ namespace LayerGenerator
             theStrBuilder.Append("\r\n");
             theStrBuilder.Append("////Class Layer : ");
 
-            // The namespace written at 48–49 is built from the same parts as this header line, so
+            // The namespace written below is built from the same parts as this header line, so
             // the header always names the real namespace.
             theStrBuilder.Append(funMakeFirstCharacterUpper(memConfWebServiceProxyLayerIdentifier));
             theStrBuilder.Append(memConfProjectName);
@@ -71,7 +71,7 @@ namespace LayerGenerator
             theStrBuilder.Append("/// </summary>");
             theStrBuilder.Append("\r\n\t");
             theStrBuilder.Append("public class ");
-            // The class name must equal the constructor name written at 75–76. Both concatenate
+            // The class name must equal the constructor name written below. Both concatenate
             // the same identifier and the cleaned table name.
             theStrBuilder.Append(memConfWebServiceProxyLayerIdentifier);
             theStrBuilder.Append(funChangeSpaceByLowLine(parTableName));
@@ -243,7 +243,7 @@ namespace LayerGenerator
             theStrBuilder.Append("");
             // The parameter type is the entity layer identifier followed by the cleaned table
             // name. The parameter name is the parameter identifier, the capitalised entity
-            // identifier and the cleaned table name. The argument at 224–226 repeats that name, so
+            // identifier and the cleaned table name. The call below passes that name, so
             // both must change together.
             theStrBuilder.Append(memConfEntityLayerIdentifier);
             theStrBuilder.Append(funChangeSpaceByLowLine(parTableName));
@@ -545,7 +545,7 @@ namespace LayerGenerator
             theStrBuilder.Append("\r\n\t\t");
             theStrBuilder.Append("public void ");
             theStrBuilder.Append(memConfClassFunctionIdentifier);
-            // The save method name has no memIdentifierHeader suffix. The call at 501–502 must use
+            // The save method name has no memIdentifierHeader suffix. The call below must use
             // the same parts.
             theStrBuilder.Append(memConfSaveFunctionName);
             theStrBuilder.Append(funChangeSpaceByLowLine(parTableName));
@@ -555,7 +555,7 @@ namespace LayerGenerator
             theStrBuilder.Append("DataSet");
             theStrBuilder.Append(" ");
             // The parameter name is the parameter identifier, then "Dataset", then the cleaned
-            // table name. The forwarded argument at 505–507 spells the same three parts.
+            // table name. The forwarded argument below spells the same three parts.
             theStrBuilder.Append(memConfFunctionParameterIdentifier);
             theStrBuilder.Append("Dataset");
             theStrBuilder.Append(funChangeSpaceByLowLine(parTableName));
