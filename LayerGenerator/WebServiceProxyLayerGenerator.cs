@@ -103,17 +103,17 @@ namespace LayerGenerator
             // order. A type listed twice is emitted twice, which gives two members with the same
             // signature in the output. An empty array gives a class that holds only its
             // constructor.
-            foreach (enmTypesCanBeGenerated i in parEnmTypesCanBeGenerated)
+            foreach (enmTypesCanBeGenerated type in parEnmTypesCanBeGenerated)
             {
-                if (i == enmTypesCanBeGenerated.Select) 
+                if (type == enmTypesCanBeGenerated.Select) 
                     theStrBuilder.Append(funGenerateWebServiceProxySelectFunction(parTableName));
-                if (i == enmTypesCanBeGenerated.SelectById) 
+                if (type == enmTypesCanBeGenerated.SelectById) 
                     theStrBuilder.Append(funGenerateWebServiceProxySelectByIdFunction(parTableName));
-                if (i == enmTypesCanBeGenerated.Insert) 
+                if (type == enmTypesCanBeGenerated.Insert) 
                     theStrBuilder.Append(funGenerateWebServiceProxyInsertFunction(parTableName));
-                if (i == enmTypesCanBeGenerated.Update) 
+                if (type == enmTypesCanBeGenerated.Update) 
                     theStrBuilder.Append(funGenerateWebServiceProxyUpdateFunction(parTableName));
-                if (i == enmTypesCanBeGenerated.Delete) 
+                if (type == enmTypesCanBeGenerated.Delete) 
                     theStrBuilder.Append(funGenerateWebServiceProxyDeleteFunction(parTableName));
             }
             // The save method is emitted only when Insert, Update and Delete all appear somewhere
