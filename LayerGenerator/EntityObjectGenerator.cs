@@ -359,9 +359,7 @@ namespace LayerGenerator
 		/// </summary>
 		private string funGenerateConstructorComments(Column[] parColumns , string parTableName)
 		{
-			StringBuilder myStringBuilder = new StringBuilder();
-			
-			return myStringBuilder.ToString();
+			return "";
 		}
     }
 }

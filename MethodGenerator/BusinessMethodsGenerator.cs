@@ -99,7 +99,7 @@ namespace MethodGenerator
             }
             // Drops the trailing comma left by the loop; with no dependency rows there is none.
             if (storedProcedureDependencies.Length > 0)
-                stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
+                stringBuilder.Remove(stringBuilder.Length - 1, 1);
             stringBuilder.Append(")");
 
             stringBuilder.Append("\r\n{");

@@ -116,7 +116,7 @@ namespace MethodGenerator
                }
                // This removes the last comma; with no dependency rows none was written.
                if (storedProcedureDependencies.Length > 0)
-                   strBuilderInsertFunction.Remove(strBuilderInsertFunction.ToString().Length - 1, 1);
+                   strBuilderInsertFunction.Remove(strBuilderInsertFunction.Length - 1, 1);
 
                strBuilderInsertFunction.Append(")");
                strBuilderInsertFunction.Append("\r\n{");
@@ -167,7 +167,7 @@ namespace MethodGenerator
                    }
                    // Same trailing-comma removal as the signature; with no rows it would remove
                    // the "(" just written.
-                   strBuilderInsertFunction.Remove(strBuilderInsertFunction.ToString().Length - 1, 1);
+                   strBuilderInsertFunction.Remove(strBuilderInsertFunction.Length - 1, 1);
 
                    strBuilderInsertFunction.Append(");");
                }

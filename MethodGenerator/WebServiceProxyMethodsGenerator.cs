@@ -93,7 +93,7 @@ namespace MethodGenerator
             }
             // Strips the last comma of the parameter list; with zero dependency rows there is none.
             if (storedProcedureDependencies.Length > 0)
-                stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
+                stringBuilder.Remove(stringBuilder.Length - 1, 1);
             stringBuilder.Append(")");
 
             stringBuilder.Append("\r\n{");
@@ -144,7 +144,7 @@ namespace MethodGenerator
             // Removes the trailing comma from the argument list; with no dependency rows there is
             // none.
             if (storedProcedureDependencies.Length > 0)
-                stringBuilder.Remove((stringBuilder.ToString().Length - 1), 1);
+                stringBuilder.Remove(stringBuilder.Length - 1, 1);
             stringBuilder.Append(");");
 
             stringBuilder.Append("\r\n}");
