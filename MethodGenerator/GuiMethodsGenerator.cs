@@ -137,9 +137,9 @@ namespace MethodGenerator
             strBuilderInsertFunction.Append("\r\n\t");            
             for (int i = 0; i < (storedProcedureDependencies.Length / 4); i++)
             {
-                // funGetColumns refills proColumns for the current table, so the column loop below
-                // only ever sees that table's columns; column 2 of the dependency row is passed as
-                // its fourth argument.
+                // funGetColumns refills proAllColumns for the current table, so the column loop
+                // below only ever sees that table's columns; column 2 of the dependency row is
+                // passed as its fourth argument.
                 funGetColumns(parDatabaseName, parStoredProcedureOwner, funChangeSpaceByLowLine(storedProcedureDependencies[i, 1]), storedProcedureDependencies[i, 2]);
                 // storedProcedureParameters has five columns per row, so Length / 5 is the
                 // parameter count; column 0 is the name and column 1 the SQL type.
